@@ -1,0 +1,8 @@
+namespace game
+{
+	public interface IUnitCommand
+	{
+		void Do(BaseUnit unit);
+		void Release();
+	}
+}
