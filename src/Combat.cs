@@ -238,7 +238,7 @@ if (_matchEnd) {
 }
 
 game.UID uid = SceneSingleton<CombatUI>.Instance.Selected;
-if (uid == game.UID.NONE) {
+if (uid == game.UID.None) {
 return;
 }
 
@@ -263,7 +263,7 @@ static bool GetMousePosition(UnityEngine.Vector3 input, out UnityEngine.Vector3 
 UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay(input);
 UnityEngine.RaycastHit raycastHit;
 // 256 is a layer mask, so only colliders on layer 8 are hit.
-if (Physics.Raycast(ray, out raycastHit, Mathf.Infinity, 256)) {
+if (UnityEngine.Physics.Raycast(ray, out raycastHit, Mathf.Infinity, 256)) {
 pos = raycastHit.point;
 // Flattened onto the ground plane; only x is used later.
 pos.y = 0.0f;

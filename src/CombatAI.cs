@@ -79,8 +79,8 @@ public class CombatAI
 
         foreach (NATION nation in System.Enum.GetValues(typeof(NATION)))
         {
-            // MAX and the user's nation are excluded, so the AI never plays the user's nation.
-            if (nation == NATION.MAX || nation == input)
+            // NONE, MAX and the user's nation are excluded, so the AI never plays the user's nation.
+            if (nation == NATION.NONE || nation == NATION.MAX || nation == input)
                 continue;
 
             selector.Add(nation);

@@ -51,7 +51,7 @@ public class CustomManager : SceneSingleton<CustomManager>
 	{
 		UID selectedUID = SceneSingleton<CustomUI>.Instance.Selected;
 
-		if( selectedUID == UID.NONE )
+		if( selectedUID == UID.None )
 		{
 			return;
 		}

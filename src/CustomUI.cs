@@ -61,9 +61,8 @@ public class CustomUI : SceneSingleton<CustomUI>
 
         // Reset per screen load, so the reward ad can be watched once each time this scene opens.
         SceneSingleton<CustomManager>.Instance.AdMovie = false;
-        // A stored gem count is shown, falling back to 100 when none is saved, e.g. 12345 shows as
-        // "12,345".
-        AmountGem.text = PlayerPrefs.GetInt("Gem", 100).ToString("#,##0");
+        // The gem count kept by GameData is shown, e.g. 12345 shows as "12,345".
+        AmountGem.text = GameData.GetGem().ToString("#,##0");
 
         EventAdButton.SetActive(GameData.EventFlag);
     }
@@ -183,7 +182,7 @@ public class CustomUI : SceneSingleton<CustomUI>
             return;
         }
         // PvE모드로 시작
-        SceneSingleton<CustomManager>.Instance.StartPvE(Convert.ToInt32(_upMoney), Convert.ToInt32(_downMoney));
+        SceneSingleton<CustomManager>.Instance.StartPvE(Convert.ToInt32(_upMoney.text), Convert.ToInt32(_downMoney.text));
     }
 
     public UID Selected 

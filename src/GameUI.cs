@@ -227,7 +227,7 @@ public class GameUI : SceneSingleton<GameUI> {
 	private void On_AdsManager_Ads_WatchFinished (Notification notification) {
 		EAdsResult result = (EAdsResult)notification.userInfo[ "result" ];
 		string     zoneId = (string)notification.userInfo[ "zoneId" ];
-		if (result == EAdsResult.FINISHED && zoneId.Equals("WinReward")) {
+		if (result == EAdsResult.Finished && zoneId.Equals("WinReward")) {
             SceneSingleton<GameUI>.Instance.EndAdMovie();
 		}
     }
