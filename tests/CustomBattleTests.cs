@@ -1,0 +1,40 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class CustomBattleTests
+{
+	const string FLAG = "Canvas/BottomLeft/FlagControlBg/FlagControl";
+	const string UNIT = "Canvas/BottomLeft/Bg/Unit";
+	const string BATTLE = "Canvas/BottomRight/Battle";
+
+	[Fact]
+	public void ANewUserSetsUpACustomBattlePlaysItAndGoesHome()
+	{
+		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json"));
+		StringWriter output = new StringWriter();
+		Program.Play(output, "Custom", "wait", "5",
+			"press", FLAG, "OnClicked", "False",
+			"press", UNIT + "0/Button", "OnClick", "tap", "-10", "-20", "tap", "5", "-25",
+			"press", BATTLE, "StartPvE",
+			"tap", "8", "10", "press", "Canvas", "ClearRight", "tap", "5", "-25",
+			"press", "Canvas", "ShowArmored", "press", UNIT + "4/Button", "OnClick", "tap", "0", "20",
+			"screen",
+			"press", BATTLE, "StartPvE", "wait", "3", "screen", "wait", "3000", "screen",
+			"press", "Canvas/WinPopup(Clone)/Home", "BackToHome", "wait", "2");
+		string text = output.ToString();
+
+		// G_Rifle twice on the left, the tap on a placed one removed it, the right side cleared,
+		// then a G_Panther on the right.
+		Assert.Contains(BATTLE + " is disabled", text);
+		Assert.Contains("Canvas/Top/DownMoney: 100\n", text);
+		Assert.Contains("Canvas/Top/UpMoney: 750\n", text);
+		Assert.Contains("Canvas/Message: 3", text);
+		Assert.Contains("Canvas/Scores/DownScore: 1", text);
+		Assert.Matches("Canvas/EndMessage: (LEFT WIN|RIGHT WIN|DRAW)", text);
+		Assert.Contains("Canvas/WinPopup(Clone)/Gem: +", text);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<HomeUI>());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+}
