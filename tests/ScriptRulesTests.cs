@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using game;
+using UnityEngine;
+using Xunit;
+
+public class ScriptRulesTests
+{
+	static StringWriter Start()
+	{
+		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json"));
+		EngineHost.Exceptions.Clear();
+		return new StringWriter();
+	}
+
+	[Fact]
+	public void TheLobbyStartsTheCurrentLevelsStageWithThePlayersUnitsHolding()
+	{
+		StringWriter output = Start();
+		Program.Play(output, "Lobby", "wait", "2", "screen", "wait", "150");
+
+		Assert.Equal(GAME_MODE.LEVEL, MatchInfo._gameMode);
+		Assert.Equal(NATION.GER, MatchInfo.Up._nation);
+		Assert.Contains("Canvas/Scores/DownScore: 6", output.ToString());
+		Assert.Contains("Canvas/Scores/UpScore: 4", output.ToString());
+		foreach(BaseUnit unit in GameLogic.GetUnitList(SIDE.DOWN)) Assert.Equal(BaseUnit.STATE.STOP_ONLY, unit.State);
+		Assert.Contains(GameLogic.GetUnitList(SIDE.UP), u => u.State != BaseUnit.STATE.STOP_ONLY);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void AnEpicUnitStaysLockedUntilItIsBought()
+	{
+		StringWriter output = Start();
+		string[] placeAnEpic = { "Custom", "wait", "5", "press", "Canvas", "ShowEpic",
+			"press", "Canvas/BottomLeft/Bg/Unit0/Button", "OnClick", "tap", "-10", "-20", "screen" };
+		Program.Play(output, placeAnEpic);
+		Assert.Contains("Canvas/Top/DownMoney: 0", output.ToString());
+
+		GameData.AddUnitPurchased(UID.U_Pershing);
+		output = new StringWriter();
+		Program.Play(output, placeAnEpic);
+		Assert.Contains("Canvas/Top/DownMoney: " + game.Stat.Get(UID.U_Pershing)._coin, output.ToString());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void LangShowsTheLanguageItWasGivenAndRefusesOthers()
+	{
+		string table = File.ReadAllText(Path.Combine(RecordingFactory.Root(), "src", "Resources", "Data", "lang.txt"));
+		try
+		{
+			Assert.True(Lang.Init("Korean", table));
+			Assert.Equal("체력", Lang.Get("HP"));
+			Assert.False(Lang.Init("French", table));
+		}
+		finally
+		{
+			Lang.Init("English", table);
+		}
+		Assert.Equal("HP", Lang.Get("HP"));
+	}
+}
