@@ -46,9 +46,16 @@ public class DataTests
 		MemoryStream ms = new MemoryStream();
 		stats.Pack(new BinaryWriter(ms));
 
-		Assert.True(Stat.LoadData(ms.ToArray()));
-		Assert.Null(Stat.Get(UID.U_Rifle));
-		Assert.Equal(UID.None, Stat.Get(UID.U_SMG)._deploy);
+		try
+		{
+			Assert.True(Stat.LoadData(ms.ToArray()));
+			Assert.Null(Stat.Get(UID.U_Rifle));
+			Assert.Equal(UID.None, Stat.Get(UID.U_SMG)._deploy);
+		}
+		finally
+		{
+			Stat.LoadData(RecordingFactory.Balance());
+		}
 	}
 
 	[Fact]
