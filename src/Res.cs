@@ -32,31 +32,24 @@ public static class Res
 
     public static Sprite GetSprite(UID uid) { return GetSprite(uid.ToString()); }
 
-    public static GameObject GetPrefab(string name)
-    {
-        GameObject prefab;
-        if (!_prefabs.TryGetValue(name, out prefab))
-        {
-            prefab = Resources.Load<GameObject>("Prefabs/" + name);
-            if (prefab != null)
-            {
-                _prefabs[name] = prefab;
-            }
-        }
-        return prefab;
-    }
+    public static GameObject GetPrefab(string name) { return Get(_prefabs, "Prefabs/", name); }
 
-    public static Sprite GetSprite(string name)
+    public static Sprite GetSprite(string name) { return Get(_sprites, "Sprites/", name); }
+
+    /// <summary>
+    /// Loaded once, then kept; a missing one is asked for again next time.
+    /// </summary>
+    static T Get<T>(Dictionary<string, T> loaded, string folder, string name) where T : Object
     {
-        Sprite sprite;
-        if (!_sprites.TryGetValue(name, out sprite))
+        T obj;
+        if (!loaded.TryGetValue(name, out obj))
         {
-            sprite = Resources.Load<Sprite>("Sprites/" + name);
-            if (sprite != null)
+            obj = Resources.Load<T>(folder + name);
+            if (obj != null)
             {
-                _sprites[name] = sprite;
+                loaded[name] = obj;
             }
         }
-        return sprite;
+        return obj;
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -12,8 +11,7 @@ public class CustomBattleTests
 	[Fact]
 	public void ANewUserSetsUpACustomBattlePlaysItAndGoesHome()
 	{
-		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json"));
-		StringWriter output = new StringWriter();
+		StringWriter output = Fresh.Start();
 		Program.Play(output, "Custom", "wait", "5",
 			"press", FLAG, "OnClicked", "False",
 			"press", UNIT + "0/Button", "OnClick", "tap", "-10", "-20", "tap", "5", "-25",

@@ -6,17 +6,10 @@ using Xunit;
 
 public class HomeStatTests
 {
-	static StringWriter Start()
-	{
-		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json"));
-		EngineHost.Exceptions.Clear();
-		return new StringWriter();
-	}
-
 	[Fact]
 	public void HomeShowsGemsEventAndAnEpicAndItsButtonsLoadTheirScenes()
 	{
-		StringWriter output = Start();
+		StringWriter output = Fresh.Start();
 		Program.Play(output, "Home", "wait", "5", "screen");
 
 		Assert.Contains("Canvas/Top/Gem: 20", output.ToString());
@@ -39,7 +32,7 @@ public class HomeStatTests
 	[Fact]
 	public void StatShowsGemsAndTheRowsOfTheUnitAButtonNames()
 	{
-		StringWriter output = Start();
+		StringWriter output = Fresh.Start();
 		GameData.AddGem(1000);
 		Program.Play(output, "Stat", "press", "Canvas", "ShowStat", "G_Tiger", "screen");
 

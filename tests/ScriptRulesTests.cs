@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using game;
 using UnityEngine;
@@ -6,17 +5,10 @@ using Xunit;
 
 public class ScriptRulesTests
 {
-	static StringWriter Start()
-	{
-		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json"));
-		EngineHost.Exceptions.Clear();
-		return new StringWriter();
-	}
-
 	[Fact]
 	public void TheLobbyStartsTheCurrentLevelsStageWithThePlayersUnitsHolding()
 	{
-		StringWriter output = Start();
+		StringWriter output = Fresh.Start();
 		Program.Play(output, "Lobby", "wait", "2", "screen", "wait", "150");
 
 		Assert.Equal(GAME_MODE.LEVEL, MatchInfo._gameMode);
@@ -31,7 +23,7 @@ public class ScriptRulesTests
 	[Fact]
 	public void AnEpicUnitStaysLockedUntilItIsBought()
 	{
-		StringWriter output = Start();
+		StringWriter output = Fresh.Start();
 		string[] placeAnEpic = { "Custom", "wait", "5", "press", "Canvas", "ShowEpic",
 			"press", "Canvas/BottomLeft/Bg/Unit0/Button", "OnClick", "tap", "-10", "-20", "screen" };
 		Program.Play(output, placeAnEpic);

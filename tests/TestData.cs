@@ -6,6 +6,20 @@ using game;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
+public static class Fresh
+{
+	/// <summary>
+	/// A run of the example with its own empty PlayerPrefs file and no exceptions left from
+	/// earlier runs.
+	/// </summary>
+	public static StringWriter Start()
+	{
+		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json"));
+		UnityEngine.EngineHost.Exceptions.Clear();
+		return new StringWriter();
+	}
+}
+
 /// <summary>
 /// The shipped data and a view that records what the battle tells it.
 /// </summary>

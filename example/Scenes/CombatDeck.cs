@@ -21,14 +21,9 @@ public static partial class Scenes
 
 		CombatDeckUI ui = Add<CombatDeckUI>("Canvas");
 		ui.EventAdButton = Obj("Canvas/EventAd");
-		ui.OneTimeEpicToastPopup = Obj("Canvas/OneTimeEpicToast");
-		Add<PopupMessage>("Canvas/OneTimeEpicToast")._textObj = Obj("Canvas/OneTimeEpicToast/Text");
-		ui.OneTimeEpicToastPopup.SetActive(false);
-		ui._noAdPopup = Obj("Canvas/NoAdPopup");
-		ui._noAdPopup.SetActive(false);
+		ui.OneTimeEpicToastPopup = EpicToast("Canvas/OneTimeEpicToast");
+		ui._noAdPopup = Hidden("Canvas/NoAdPopup");
 
-		FlagControl flag = Add<FlagControl>("Canvas/FlagControl/FlagControl");
-		flag._flags = new[] { Res.GetSprite(Str.USFlagImage), Res.GetSprite(Str.GermanFlagImage), Res.GetSprite(Str.SovietFlagImage) };
-		flag._onValueChanged.AddListener(deck.Dropdown_IndexChanged);
+		Flags("Canvas/FlagControl/FlagControl", deck.Dropdown_IndexChanged);
 	}
 }

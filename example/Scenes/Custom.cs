@@ -23,13 +23,8 @@ public static partial class Scenes
 		CustomUI ui = Add<CustomUI>("Canvas");
 		ui.AmountGem = Add<Text>("Canvas/Top/Gem");
 		ui.EventAdButton = Obj("Canvas/Top/EventAd");
-		ui.OneTimeEpicToastPopup = Obj("Canvas/OneTimeEpicToast");
-		ui.OneTimeEpicToastPopup.AddComponent<PopupMessage>()._textObj = Obj("Canvas/OneTimeEpicToast/Text");
-		ui.OneTimeEpicToastPopup.SetActive(false);
-		ui._noAdPopup = Obj("Canvas/NoAdPopup");
-		ui._noAdPopup.SetActive(false);
-		FlagControl flag = Add<FlagControl>("Canvas/BottomLeft/FlagControlBg/FlagControl");
-		flag._flags = new[] { Res.GetSprite(Str.USFlagImage), Res.GetSprite(Str.GermanFlagImage), Res.GetSprite(Str.SovietFlagImage) };
-		flag._onValueChanged.AddListener(ui.Dropdown_IndexChanged);
+		ui.OneTimeEpicToastPopup = EpicToast("Canvas/OneTimeEpicToast");
+		ui._noAdPopup = Hidden("Canvas/NoAdPopup");
+		Flags("Canvas/BottomLeft/FlagControlBg/FlagControl", ui.Dropdown_IndexChanged);
 	}
 }

@@ -10,19 +10,13 @@ public static partial class Scenes
 	static void Game()
 	{
 		Add<NotificationCenter>("NotificationCenter");
-		MainCamera("Main Camera", 0f, 0f, 42f);
-		Add<CameraShake>("CameraShake");
-		Ground("Map");
-		Add<MyPool>("GameManager");
-		Add<GameManager>("GameManager");
-		Add<Ricimi.PopupOpener>("GameManager").popupPrefab = ResultPopup();
+		Match();
 
 		Add<MarkUI>("Canvas/AttackMark");
-		Obj("Canvas/AttackMark").SetActive(false);
+		Hidden("Canvas/AttackMark");
 		GameUI ui = Add<GameUI>("Canvas");
 		ui._endMessage = Add<Text>("Canvas/EndMessage");
-		ui._noAdPopup = Obj("Canvas/NoAdPopup");
-		ui._noAdPopup.SetActive(false);
+		ui._noAdPopup = Hidden("Canvas/NoAdPopup");
 		Add<TacticsControl>("TacticsControl");
 	}
 

@@ -9,12 +9,7 @@ public static partial class Scenes
 	/// </summary>
 	static void GameCombat()
 	{
-		Add<CameraShake>("CameraShake");
-		MainCamera("CameraShake/Main Camera", 0f, 0f, 42f);
-		Ground("Map");
-		Add<MyPool>("GameManager");
-		Add<GameManager>("GameManager");
-		Add<Ricimi.PopupOpener>("GameManager").popupPrefab = ResultPopup();
+		Match();
 		Add<InputManager>("InputManager");
 
 		CombatUI ui = Add<CombatUI>("Canvas");

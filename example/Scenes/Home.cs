@@ -11,9 +11,7 @@ public static partial class Scenes
 	{
 		Add<Init>("Canvas").AmountGem = Add<Text>("Canvas/Top/Gem");
 		Add<Text>("Canvas/EventPopup/Title").text = "Event";
-		GameObject eventPopup = Obj("Canvas/EventPopup");
-		eventPopup.SetActive(false);
-		Add<HomeUI>("Canvas").EventPopup = eventPopup;
+		Add<HomeUI>("Canvas").EventPopup = Hidden("Canvas/EventPopup");
 		Add<UnitViewer>("UnitViewer");
 		Add<SceneLoader>("SceneLoader");
 	}

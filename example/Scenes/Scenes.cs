@@ -65,6 +65,49 @@ public static partial class Scenes
 	}
 
 	/// <summary>
+	/// The object at a path, switched off: a popup or mark that its script shows when needed.
+	/// </summary>
+	static GameObject Hidden(string path)
+	{
+		GameObject obj = Obj(path);
+		obj.SetActive(false);
+		return obj;
+	}
+
+	/// <summary>
+	/// The one-time epic toast (a PopupMessage), hidden until an ad grants the epic.
+	/// </summary>
+	static GameObject EpicToast(string path)
+	{
+		Add<PopupMessage>(path)._textObj = Obj(path + "/Text");
+		return Hidden(path);
+	}
+
+	/// <summary>
+	/// The nation flag with its three flags; a change calls onChanged with the nation's index.
+	/// </summary>
+	static void Flags(string path, UnityEngine.Events.UnityAction<int> onChanged)
+	{
+		FlagControl flag = Add<FlagControl>(path);
+		flag._flags = new[] { Res.GetSprite(Str.USFlagImage), Res.GetSprite(Str.GermanFlagImage), Res.GetSprite(Str.SovietFlagImage) };
+		flag._onValueChanged.AddListener(onChanged);
+	}
+
+	/// <summary>
+	/// A match's camera under the shake, its ground, and "GameManager" with its pool and the
+	/// result popup.
+	/// </summary>
+	static void Match()
+	{
+		Add<CameraShake>("CameraShake");
+		MainCamera("CameraShake/Main Camera", 0f, 0f, 42f);
+		Ground("Map");
+		Add<MyPool>("GameManager");
+		Add<GameManager>("GameManager");
+		Add<Ricimi.PopupOpener>("GameManager").popupPrefab = ResultPopup();
+	}
+
+	/// <summary>
 	/// A prefab of the scene's own (kept by the host across loads) carrying the component T.
 	/// </summary>
 	static GameObject Prefab<T>(string path) where T : Component

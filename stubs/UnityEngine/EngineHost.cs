@@ -39,7 +39,6 @@ namespace UnityEngine {
 
 		// Fingers held from the next frame on (screen pixels); none = all lifted. Phases come from the frame before.
 		public static void Touch(params Vector2[] fingers) { Input._held = Array.ConvertAll(fingers, f => (Vector2?)f); }
-		public static void Keys(params KeyCode[] keys) { Input._keys = new HashSet<KeyCode>(keys); }
 
 		public static void Frames(int n) { for (int i = 0; i < n; i++) Step(); }
 
@@ -65,7 +64,6 @@ namespace UnityEngine {
 			}
 			Compact();
 			Input._prevHeld = Input._held;
-			Input._prevKeys = Input._keys;
 			LoadPending();
 		}
 

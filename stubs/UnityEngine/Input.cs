@@ -5,7 +5,8 @@ using System.Collections.Generic;
 namespace UnityEngine {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum KeyCode { Minus = 45, Equals = 61, A = 97, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
+	// No keyboard on a phone: no key is ever down.
+	public enum KeyCode { Minus = 45, Equals = 61, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
 
 	public struct Touch {
 		public int fingerId;
@@ -15,7 +16,6 @@ namespace UnityEngine {
 
 	public static class Input {
 		internal static Vector2?[] _held = new Vector2?[0], _prevHeld = new Vector2?[0];
-		internal static HashSet<KeyCode> _keys = new HashSet<KeyCode>(), _prevKeys = new HashSet<KeyCode>();
 		static Touch[] _touches = new Touch[0];
 		static Vector2 _mouse;
 
@@ -48,10 +48,7 @@ namespace UnityEngine {
 		public static bool GetMouseButtonDown(int button) { return Finger0(button) == TouchPhase.Began; }
 		public static bool GetMouseButtonUp(int button) { return Finger0(button) == TouchPhase.Ended; }
 
-		public static bool GetKey(KeyCode key) { return _keys.Contains(key); }
-		public static bool GetKeyDown(string name) {
-			KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
-			return _keys.Contains(key) && !_prevKeys.Contains(key);
-		}
+		public static bool GetKey(KeyCode key) { return false; }
+		public static bool GetKeyDown(string name) { return false; }
 	}
 }
