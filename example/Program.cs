@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -12,7 +11,7 @@ using UnityEngine.UI;
 ///   tap X Z            a one-finger tap at world x,z
 ///   touch X Z [X2 Z2]  fingers held at world x,z (one frame)
 ///   release            fingers lifted (one frame)
-///   press PATH Method [ARG]  a button: calls Method on the object at PATH
+///   press PATH         a click on the Button at PATH (NAME#N: the N-th child of that name)
 ///   wait N             N frames
 ///   screen             every active object's Text with its path
 /// </summary>
@@ -24,7 +23,7 @@ public static class Program
 	{
 		if(args.Length == 0)
 		{
-			Console.Error.WriteLine("usage: SCENE [tap X Z | touch X Z [X2 Z2] | release | press PATH Method [ARG] | wait N | screen]...");
+			Console.Error.WriteLine("usage: SCENE [tap X Z | touch X Z [X2 Z2] | release | press PATH | wait N | screen]...");
 			return 2;
 		}
 		Play(Console.Out, args);
@@ -61,7 +60,9 @@ public static class Program
 				EngineHost.Step();
 				break;
 			case "press":
-				Press(output, a[0], a[1], a.Length > 2 ? a[2] : null);
+				GameObject obj = Find(a[0]);
+				if(obj == null) throw new ArgumentException("no active object at " + a[0]);
+				if(!EngineHost.Click(obj)) output.WriteLine(a[0] + " is disabled");
 				EngineHost.Step();
 				break;
 			case "wait":
@@ -86,44 +87,21 @@ public static class Program
 	}
 
 	/// <summary>
-	/// As a scene's Button does: nothing when the button at PATH is not interactable; else the
-	/// method on the object at PATH or, failing that, on its nearest parent that has it.
+	/// The active object at PATH; "PATH#N" is the N-th child (from 0) of that name under its parent.
 	/// </summary>
-	static void Press(TextWriter output, string path, string method, string arg)
+	static GameObject Find(string path)
 	{
-		GameObject obj = GameObject.Find(path);
-		if(obj == null) throw new ArgumentException("no active object at " + path);
-		Button button = obj.GetComponent<Button>();
-		if(button != null && !button.interactable)
+		int hash = path.LastIndexOf('#'), slash = path.LastIndexOf('/');
+		if(hash < 0) return GameObject.Find(path);
+		GameObject parent = GameObject.Find(path.Substring(0, slash));
+		string name = path.Substring(slash + 1, hash - slash - 1);
+		int n = int.Parse(path.Substring(hash + 1));
+		for(int i = 0; parent != null && i < parent.transform.childCount; i++)
 		{
-			output.WriteLine(path + " is disabled");
-			return;
+			GameObject child = parent.transform.GetChild(i).gameObject;
+			if(child.name == name && child.activeInHierarchy && n-- == 0) return child;
 		}
-		for(Transform t = obj.transform; t != null; t = t.parent)
-		{
-			foreach(MonoBehaviour script in t.gameObject.GetComponentsInChildren<MonoBehaviour>())
-			{
-				if(script.transform != t) continue;
-				foreach(MethodInfo m in script.GetType().GetMethods())
-				{
-					ParameterInfo[] ps = m.GetParameters();
-					if(m.Name != method || ps.Length != (arg == null ? 0 : 1)) continue;
-					Type type = arg == null ? null : ps[0].ParameterType;
-					object[] values = arg == null ? null : new[] { type.IsEnum ? Enum.Parse(type, arg) : Convert.ChangeType(arg, type, CultureInfo.InvariantCulture) };
-					try
-					{
-						m.Invoke(script, values);
-					}
-					catch(TargetInvocationException e)
-					{
-						EngineHost.Exceptions.Add(e.InnerException);
-						Console.Error.WriteLine(e.InnerException);
-					}
-					return;
-				}
-			}
-		}
-		throw new ArgumentException("no " + method + " at " + path);
+		return null;
 	}
 
 	static string Path(Transform t)

@@ -4,7 +4,7 @@ using Xunit;
 
 public class CustomBattleTests
 {
-	const string FLAG = "Canvas/BottomLeft/FlagControlBg/FlagControl";
+	const string NEXT_FLAG = "Canvas/BottomLeft/FlagControlBg/Right";
 	const string UNIT = "Canvas/BottomLeft/Bg/Unit";
 	const string BATTLE = "Canvas/BottomRight/Battle";
 
@@ -13,14 +13,14 @@ public class CustomBattleTests
 	{
 		StringWriter output = Fresh.Start();
 		Program.Play(output, "Custom", "wait", "5",
-			"press", FLAG, "OnClicked", "False",
-			"press", UNIT + "0/Button", "OnClick", "tap", "-10", "-20", "tap", "5", "-25",
-			"press", BATTLE, "StartPvE",
-			"tap", "8", "10", "press", "Canvas", "ClearRight", "tap", "5", "-25",
-			"press", "Canvas", "ShowArmored", "press", UNIT + "4/Button", "OnClick", "tap", "0", "20",
+			"press", NEXT_FLAG,
+			"press", UNIT + "0/Button", "tap", "-10", "-20", "tap", "5", "-25",
+			"press", BATTLE,
+			"tap", "8", "10", "press", "Canvas/Top/ClearRight", "tap", "5", "-25",
+			"press", "Canvas/BottomLeft/Tabs/Armored", "press", UNIT + "4/Button", "tap", "0", "20",
 			"screen",
-			"press", BATTLE, "StartPvE", "wait", "3", "screen", "wait", "3000", "screen",
-			"press", "Canvas/WinPopup(Clone)/Home", "BackToHome", "wait", "2");
+			"press", BATTLE, "wait", "3", "screen", "wait", "3000", "screen",
+			"press", "Canvas/WinPopup(Clone)/Home", "wait", "2");
 		string text = output.ToString();
 
 		// G_Rifle twice on the left, the tap on a placed one removed it, the right side cleared,

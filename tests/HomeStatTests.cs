@@ -19,10 +19,10 @@ public class HomeStatTests
 		Assert.Equal(TIER.E, game.Stat.Get(uid)._tier);
 		Assert.InRange(viewer.localEulerAngles.y, 5.5f, 6.5f);
 
-		foreach(var (method, type) in new[] { ("AsyncLoadLevel", typeof(GameManager)), ("AsyncLoadCustom", typeof(CustomUI)),
-			("LoadStat", typeof(StatUI)), ("LoadCombatDeck", typeof(CombatDeckManager)) })
+		foreach(var (button, type) in new[] { ("Level", typeof(GameManager)), ("Custom", typeof(CustomUI)),
+			("Stat", typeof(StatUI)), ("Combat", typeof(CombatDeckManager)) })
 		{
-			Program.Play(output, "Home", "press", "SceneLoader", method, "wait", "2");
+			Program.Play(output, "Home", "press", "Canvas/" + button, "wait", "2");
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType(type));
 		}
 		Assert.Equal(GAME_MODE.LEVEL, MatchInfo._gameMode);
@@ -34,7 +34,7 @@ public class HomeStatTests
 	{
 		StringWriter output = Fresh.Start();
 		GameData.AddGem(1000);
-		Program.Play(output, "Stat", "press", "Canvas", "ShowStat", "G_Tiger", "screen");
+		Program.Play(output, "Stat", "press", "Canvas/Units/G_Tiger", "screen");
 
 		string text = output.ToString();
 		Assert.Contains("Canvas/Top/Gem: 1,020", text);

@@ -24,8 +24,8 @@ public class ScriptRulesTests
 	public void AnEpicUnitStaysLockedUntilItIsBought()
 	{
 		StringWriter output = Fresh.Start();
-		string[] placeAnEpic = { "Custom", "wait", "5", "press", "Canvas", "ShowEpic",
-			"press", "Canvas/BottomLeft/Bg/Unit0/Button", "OnClick", "tap", "-10", "-20", "screen" };
+		string[] placeAnEpic = { "Custom", "wait", "5", "press", "Canvas/BottomLeft/Tabs/Epic",
+			"press", "Canvas/BottomLeft/Bg/Unit0/Button", "tap", "-10", "-20", "screen" };
 		Program.Play(output, placeAnEpic);
 		Assert.Contains("Canvas/Top/DownMoney: 0", output.ToString());
 

@@ -1,16 +1,18 @@
+using Gamestrap;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static partial class Scenes
 {
 	/// <summary>
-	/// The match: GameManager with its pool and result popup, GameUI on the Canvas, the map and
-	/// the player's commands (TacticsControl).
+	/// The level's match: GameManager with its pool and result popup, GameUI on the Canvas with
+	/// the pause menu (its give-up button also runs the game again), the map and the player's commands (TacticsControl).
 	/// </summary>
 	static void Game()
 	{
 		Add<NotificationCenter>("NotificationCenter");
-		Match();
+		Ricimi.PopupOpener opener = Match();
 
 		Add<MarkUI>("Canvas/AttackMark");
 		Hidden("Canvas/AttackMark");
@@ -18,20 +20,18 @@ public static partial class Scenes
 		ui._endMessage = Add<Text>("Canvas/EndMessage");
 		ui._noAdPopup = Hidden("Canvas/NoAdPopup");
 		Add<TacticsControl>("TacticsControl");
-	}
+		opener.popupPrefab = ResultPopup(("Home", ui.BackToHome), ("Retry", ui.RetryLevel), ("Next", ui.NextLevel), ("Ad", ui.ViewAdMovie));
 
-	/// <summary>
-	/// The result popup: the gems it grants, and the buttons that call GameUI on the Canvas.
-	/// </summary>
-	static GameObject ResultPopup()
-	{
-		if(EngineHost.Prefabs.ContainsKey("Popups/WinPopup")) return EngineHost.Prefabs["Popups/WinPopup"];
-		GameObject popup = EngineHost.AddPrefab("Popups/WinPopup");
-		foreach(string child in new[] { "Gem", "Home", "Retry", "Next", "Ad" })
-		{
-			new GameObject(child).transform.SetParent(popup.transform);
-		}
-		popup.AddComponent<WinPopup>();
-		return popup;
+		GameplayUI gameplay = Add<GameplayUI>("Canvas");
+		Add<Text>("Canvas/PausePanel/Title").text = "Pause";
+		gameplay.pausePanel = Hidden("Canvas/PausePanel");
+		UnityAction<bool> pause = typeof(GameplayUI).GetProperty("Pause").SetMethod.CreateDelegate<UnityAction<bool>>(gameplay);
+		OnClick(Obj("Canvas/Pause"), ui.GameStop);
+		OnClick(Obj("Canvas/Pause"), pause, true);
+		OnClick(Obj("Canvas/PausePanel/Continue"), ui.GameContinue);
+		OnClick(Obj("Canvas/PausePanel/Continue"), pause, false);
+		// Time stays stopped across a scene load, so giving up runs the game again first.
+		OnClick(Obj("Canvas/PausePanel/GiveUp"), ui.GameContinue);
+		OnClick(Obj("Canvas/PausePanel/GiveUp"), ui.BackToLobbyByCancel);
 	}
 }

@@ -1,20 +1,25 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static partial class Scenes
 {
 	/// <summary>
-	/// The combat match: GameManager with its pool and result popup, CombatUI on the Canvas (its
-	/// unit buttons call Select), InputManager for the taps that place units, and the shaking camera.
+	/// The combat match: GameManager with its pool and result popup, CombatUI on the Canvas with a
+	/// button a unit of the player's deck (Select), InputManager for the taps that place units, and
+	/// the shaking camera.
 	/// </summary>
 	static void GameCombat()
 	{
-		Match();
+		Ricimi.PopupOpener opener = Match();
 		Add<InputManager>("InputManager");
 
 		CombatUI ui = Add<CombatUI>("Canvas");
 		ui._endMessage = Add<Text>("Canvas/EndMessage");
 		ui._pfUnitQueueItem = Prefab<UnitQueueItem>("GameCombat/UnitQueueItem");
 		ui._pfCursor = Prefab<CursorAnim>("GameCombat/Cursor");
+		opener.popupPrefab = ResultPopup(("Home", ui.BackToHome), ("Retry", ui.BackToCombatDeck));
+		List<UnitInfo> deck = MatchInfo.Me._unitInfos ?? new List<UnitInfo>();
+		for(int i = 0; i < deck.Count; ++i) OnClick(Obj("Canvas/Bottom/Units/Unit" + i), ui.Select, deck[i].uid);
 	}
 }

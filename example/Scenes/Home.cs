@@ -1,11 +1,10 @@
-using UnityEngine;
 using UnityEngine.UI;
 
 public static partial class Scenes
 {
 	/// <summary>
 	/// The home screen: the gem count and the event popup on the Canvas, the turning epic unit,
-	/// and SceneLoader for the Level, Custom, Stat and Combat buttons.
+	/// and the Level, Custom, Stat and Combat buttons that call SceneLoader.
 	/// </summary>
 	static void Home()
 	{
@@ -13,6 +12,10 @@ public static partial class Scenes
 		Add<Text>("Canvas/EventPopup/Title").text = "Event";
 		Add<HomeUI>("Canvas").EventPopup = Hidden("Canvas/EventPopup");
 		Add<UnitViewer>("UnitViewer");
-		Add<SceneLoader>("SceneLoader");
+		SceneLoader loader = Add<SceneLoader>("SceneLoader");
+		OnClick(Obj("Canvas/Level"), loader.AsyncLoadLevel);
+		OnClick(Obj("Canvas/Custom"), loader.AsyncLoadCustom);
+		OnClick(Obj("Canvas/Stat"), loader.LoadStat);
+		OnClick(Obj("Canvas/Combat"), loader.LoadCombatDeck);
 	}
 }

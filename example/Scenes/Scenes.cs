@@ -1,5 +1,8 @@
 using System;
+using UnityEditor.Events;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
 
 /// <summary>
 /// The scenes, built in code with just the objects, scripts and serialized fields the scripts use.
@@ -37,6 +40,19 @@ public static partial class Scenes
 	static T Add<T>(string path) where T : Component
 	{
 		return Obj(path).AddComponent<T>();
+	}
+
+	/// <summary>
+	/// The object's Button, its click wired to call as the scene's persistent listener.
+	/// </summary>
+	static void OnClick(GameObject obj, UnityAction call)
+	{
+		UnityEventTools.AddPersistentListener(obj.GetComponent<Button>().onClick, call);
+	}
+
+	static void OnClick<T>(GameObject obj, UnityAction<T> call, T argument)
+	{
+		UnityEventTools.AddPersistentListener(obj.GetComponent<Button>().onClick, call, argument);
 	}
 
 	/// <summary>
@@ -84,38 +100,61 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// The nation flag with its three flags; a change calls onChanged with the nation's index.
+	/// The nation flag with its three flags, and its Left and Right arrows beside it; a change
+	/// calls onChanged with the nation's index.
 	/// </summary>
-	static void Flags(string path, UnityEngine.Events.UnityAction<int> onChanged)
+	static void Flags(string path, UnityAction<int> onChanged)
 	{
 		FlagControl flag = Add<FlagControl>(path);
 		flag._flags = new[] { Res.GetSprite(Str.USFlagImage), Res.GetSprite(Str.GermanFlagImage), Res.GetSprite(Str.SovietFlagImage) };
 		flag._onValueChanged.AddListener(onChanged);
+		string parent = path.Substring(0, path.LastIndexOf('/'));
+		OnClick(Obj(parent + "/Left"), flag.OnClicked, true);
+		OnClick(Obj(parent + "/Right"), flag.OnClicked, false);
 	}
 
 	/// <summary>
 	/// A match's camera under the shake, its ground, and "GameManager" with its pool and the
-	/// result popup.
+	/// opener of the result popup.
 	/// </summary>
-	static void Match()
+	static Ricimi.PopupOpener Match()
 	{
 		Add<CameraShake>("CameraShake");
 		MainCamera("CameraShake/Main Camera", 0f, 0f, 42f);
 		Ground("Map");
 		Add<MyPool>("GameManager");
 		Add<GameManager>("GameManager");
-		Add<Ricimi.PopupOpener>("GameManager").popupPrefab = ResultPopup();
+		return Add<Ricimi.PopupOpener>("GameManager");
 	}
 
 	/// <summary>
-	/// A prefab of the scene's own (kept by the host across loads) carrying the component T.
+	/// The result popup: the gems it grants, and its buttons, each wired to a call of the scene's.
 	/// </summary>
-	static GameObject Prefab<T>(string path) where T : Component
+	static GameObject ResultPopup(params (string name, UnityAction call)[] buttons)
+	{
+		GameObject popup = EngineHost.AddPrefab("Popups/WinPopup");
+		new GameObject("Gem").transform.SetParent(popup.transform);
+		foreach(var (name, call) in buttons)
+		{
+			GameObject button = new GameObject(name);
+			button.transform.SetParent(popup.transform);
+			OnClick(button, call);
+		}
+		popup.AddComponent<WinPopup>();
+		return popup;
+	}
+
+	/// <summary>
+	/// A prefab of the scene's own (kept by the host across loads) carrying the component T; a
+	/// button prefab's click calls the method onClick names on it.
+	/// </summary>
+	static GameObject Prefab<T>(string path, Func<T, UnityAction> onClick = null) where T : Component
 	{
 		GameObject prefab;
 		if(EngineHost.Prefabs.TryGetValue(path, out prefab)) return prefab;
 		prefab = EngineHost.AddPrefab(path);
-		prefab.AddComponent<T>();
+		T script = prefab.AddComponent<T>();
+		if(onClick != null) OnClick(prefab, onClick(script));
 		return prefab;
 	}
 }

@@ -40,6 +40,17 @@ namespace UnityEngine {
 		// Fingers held from the next frame on (screen pixels); none = all lifted. Phases come from the frame before.
 		public static void Touch(params Vector2[] fingers) { Input._held = Array.ConvertAll(fingers, f => (Vector2?)f); }
 
+		// A click on the object's Button, as the event system sends it: its onClick runs when it is interactable; false when it is not.
+		public static bool Click(GameObject go) {
+			UI.Button button = null;
+			foreach (Component c in go._components)
+				if (c is UI.Button b) button = b;
+			if (button == null) throw new ArgumentException("no Button at " + go.Path());
+			if (!button.interactable || !button.isActiveAndEnabled) return false;
+			try { button.onClick.Invoke(); } catch (TargetInvocationException e) { Fail(e.InnerException); }
+			return true;
+		}
+
 		public static void Frames(int n) { for (int i = 0; i < n; i++) Step(); }
 
 		public static void Step() {

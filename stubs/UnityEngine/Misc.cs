@@ -81,8 +81,10 @@ namespace UnityEngine {
 	}
 
 	public class Animator : Behaviour {
-		readonly Dictionary<string, bool> _bools = new Dictionary<string, bool>();
-		public void SetBool(string name, bool value) { _bools[name] = value; }
+		// No clips play here: the one state the scripts drive, a panel's "Visible", shows or hides it at once.
+		public void SetBool(string name, bool value) {
+			if (name == "Visible") gameObject.SetActive(value);
+		}
 	}
 
 	public static class Gizmos {
