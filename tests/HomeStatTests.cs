@@ -30,6 +30,37 @@ public class HomeStatTests
 	}
 
 	[Fact]
+	public void TheShopRefusesAnUnpaidPurchaseAndAddsAPaidOnesGems()
+	{
+		StringWriter output = Fresh.Start();
+		string[] buy = { "Home", "wait", "2", "press", "Canvas/Shop", "screen", "wait", "1",
+			"press", "Canvas/ShopPopup(Clone)/ShopGemItem#1", "screen", "wait", "2", "screen" };
+		Program.Play(output, buy);
+		string[] screens = output.ToString().Split("> screen");
+
+		Assert.False(GameObject.Find("/UnitCamera").GetComponent<Camera>().enabled);
+		Assert.Contains("Canvas/ShopPopup(Clone)/ShopGemItem/Value: 500", screens[1]);
+		Assert.Contains("Canvas/ShopPopup(Clone)/ShopGemItem/Cost: Loading", screens[1]);
+		Assert.Contains("Canvas/ShopPopup(Clone)/ShopGemItem/Cost: Processing", screens[2]);
+		Assert.DoesNotContain("Processing", screens[3]);
+		Assert.Contains("Canvas/Top/Gem: 20\n", screens[3].Replace("\r", ""));
+
+		UnityEngine.Purchasing.UnityPurchasing.SetPaysForTests(true);
+		output = new StringWriter();
+		try
+		{
+			Program.Play(output, buy);
+		}
+		finally
+		{
+			UnityEngine.Purchasing.UnityPurchasing.SetPaysForTests(false);
+		}
+		Assert.Contains("Canvas/ShopPopup(Clone)/PopupMessage/Text: Buy 500 gem success !!!", output.ToString());
+		Assert.Contains("Canvas/Top/Gem: 520", output.ToString());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void StatShowsGemsAndTheRowsOfTheUnitAButtonNames()
 	{
 		StringWriter output = Fresh.Start();

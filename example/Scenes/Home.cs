@@ -1,10 +1,11 @@
+using UnityEngine;
 using UnityEngine.UI;
 
 public static partial class Scenes
 {
 	/// <summary>
 	/// The home screen: the gem count and the event popup on the Canvas, the turning epic unit,
-	/// and the Level, Custom, Stat and Combat buttons that call SceneLoader.
+	/// its camera, the Level, Custom, Stat and Combat buttons that call SceneLoader, and the shop.
 	/// </summary>
 	static void Home()
 	{
@@ -17,5 +18,7 @@ public static partial class Scenes
 		OnClick(Obj("Canvas/Custom"), loader.AsyncLoadCustom);
 		OnClick(Obj("Canvas/Stat"), loader.LoadStat);
 		OnClick(Obj("Canvas/Combat"), loader.LoadCombatDeck);
+		Add<Camera>("UnitCamera");
+		Shop();
 	}
 }

@@ -56,6 +56,16 @@ public static partial class Scenes
 	}
 
 	/// <summary>
+	/// A new object under parent, in a prefab that the scene makes.
+	/// </summary>
+	static GameObject Child(Component parent, string name)
+	{
+		GameObject obj = new GameObject(name);
+		obj.transform.SetParent(parent.transform);
+		return obj;
+	}
+
+	/// <summary>
 	/// The top-down main camera over x,z that sees size world units up and down from its centre.
 	/// </summary>
 	static Camera MainCamera(string path, float x, float z, float size)
@@ -132,16 +142,39 @@ public static partial class Scenes
 	/// </summary>
 	static GameObject ResultPopup(params (string name, UnityAction call)[] buttons)
 	{
-		GameObject popup = EngineHost.AddPrefab("Popups/WinPopup");
-		new GameObject("Gem").transform.SetParent(popup.transform);
-		foreach(var (name, call) in buttons)
+		WinPopup popup = EngineHost.AddPrefab("Popups/WinPopup").AddComponent<WinPopup>();
+		Child(popup, "Gem");
+		foreach(var (name, call) in buttons) OnClick(Child(popup, name), call);
+		return popup.gameObject;
+	}
+
+	/// <summary>
+	/// The gem shop: the NotificationCenter it posts through, and "Canvas/Shop", whose click opens
+	/// the shop popup and switches the unit camera off. The items' SKUs and gem amounts are
+	/// placeholders: no product ids exist in the files.
+	/// </summary>
+	static void Shop()
+	{
+		Add<NotificationCenter>("NotificationCenter");
+		Ricimi.PopupOpener opener = Add<Ricimi.PopupOpener>("Canvas/Shop");
+		opener.popupPrefab = Prefab<ShopPopup>("Popups/ShopPopup");
+		OnClick(opener.gameObject, opener.OpenPopup);
+		OnClick(opener.gameObject, Add<ShopPopupOpener>("Canvas/Shop").SetUniCameraActive, false);
+		ShopPopup shop = opener.popupPrefab.GetComponent<ShopPopup>();
+		if(shop.gemItemList.Count > 0) return;
+		PopupMessage message = Child(shop, "PopupMessage").AddComponent<PopupMessage>();
+		message._textObj = Child(message, "Text");
+		message.gameObject.SetActive(false);
+		foreach(int gem in new[] { 100, 500, 1000 })
 		{
-			GameObject button = new GameObject(name);
-			button.transform.SetParent(popup.transform);
-			OnClick(button, call);
+			ShopGemItem item = Child(shop, "ShopGemItem").AddComponent<ShopGemItem>();
+			item._skuid = "gem." + gem;
+			item._value = gem;
+			item._valueText = Child(item, "Value").AddComponent<Text>();
+			item._costText = Child(item, "Cost").AddComponent<Text>();
+			OnClick(item.gameObject, item.On_ShopGemItemButtonClicked);
+			shop.gemItemList.Add(item);
 		}
-		popup.AddComponent<WinPopup>();
-		return popup;
 	}
 
 	/// <summary>

@@ -5,7 +5,7 @@ public static partial class Scenes
 {
 	/// <summary>
 	/// The stat screen: StatUI on the Canvas with the gem count, and a button a unit under
-	/// Canvas/Units that shows its rows (StatUI finds them under Canvas/Stats).
+	/// Canvas/Units that shows its rows (StatUI finds them under Canvas/Stats), and the shop.
 	/// </summary>
 	static void Stat()
 	{
@@ -15,5 +15,6 @@ public static partial class Scenes
 		{
 			if(uid.Check()) OnClick(Obj("Canvas/Units/" + uid), ui.ShowStat, uid.ToString());
 		}
+		Shop();
 	}
 }

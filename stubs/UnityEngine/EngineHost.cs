@@ -19,6 +19,8 @@ namespace UnityEngine {
 		internal static readonly List<Object> _toDestroy = new List<Object>();
 		internal static bool _building;
 		internal static string _pendingScene;
+		// Answers of the package stand-ins, given at the end of the frame, as a store's come later.
+		internal static readonly List<Action> _nextFrame = new List<Action>();
 
 		class Timer { public MonoBehaviour b; public string name; public double due; public bool off; }
 		static readonly List<Timer> _timers = new List<Timer>();
@@ -74,6 +76,9 @@ namespace UnityEngine {
 				foreach (Object o in list) DestroyNow(o);
 			}
 			Compact();
+			Action[] answers = _nextFrame.ToArray();
+			_nextFrame.Clear();
+			foreach (Action answer in answers) answer();
 			Input._prevHeld = Input._held;
 			LoadPending();
 		}

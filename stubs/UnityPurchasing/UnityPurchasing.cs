@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Purchasing's UnityPurchasing and the store behind it: lists the products, and every purchase fails unpaid unless a test calls SetPaysForTests.
+// Stand-in for UnityEngine.Purchasing's UnityPurchasing and the store behind it, which answers at the end of the frame: it lists the products, and every purchase fails unpaid unless a test calls SetPaysForTests.
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
@@ -22,12 +22,15 @@ namespace UnityEngine.Purchasing
             {
                 products.Add(new Product(definition));
             }
-            if (products.Count == 0)
+            EngineHost._nextFrame.Add(() =>
             {
-                listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
-                return;
-            }
-            listener.OnInitialized(new StoreController(listener, new ProductCollection(products.ToArray())), new ExtensionProvider());
+                if (products.Count == 0)
+                {
+                    listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
+                    return;
+                }
+                listener.OnInitialized(new StoreController(listener, new ProductCollection(products.ToArray())), new ExtensionProvider());
+            });
         }
 
         private class ExtensionProvider : IExtensionProvider
@@ -48,14 +51,18 @@ namespace UnityEngine.Purchasing
 
             public void InitiatePurchase(Product product)
             {
-                if (_pays)
+                bool pays = _pays;
+                EngineHost._nextFrame.Add(() =>
                 {
-                    _listener.ProcessPurchase(new PurchaseEventArgs(product));
-                }
-                else
-                {
-                    _listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
-                }
+                    if (pays)
+                    {
+                        _listener.ProcessPurchase(new PurchaseEventArgs(product));
+                    }
+                    else
+                    {
+                        _listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+                    }
+                });
             }
         }
     }
