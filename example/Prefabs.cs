@@ -51,6 +51,9 @@ public static class Prefabs
 		GameObject turret = new GameObject("Turret");
 		turret.transform.SetParent(prefab.transform);
 		prefab.AddComponent<VehicleTurretController>()._turretObj = turret;
+		Rebounder rebounder = prefab.AddComponent<Rebounder>();
+		rebounder._invoker = turret;
+		rebounder._target = turret;
 	}
 
 	static void Effect(string name)
