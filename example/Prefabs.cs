@@ -59,6 +59,9 @@ public static class Prefabs
 	static void Effect(string name)
 	{
 		GameObject prefab = EngineHost.AddPrefab("Prefabs/" + name);
+		// The shells' explosion makes its crater in its first physics step, ahead of the AutoRelease
+		// that returns it (its blank particles stopped) to the pool in that step.
+		if(name == Str.HowitzerDebris) prefab.AddComponent<ExplosionController>()._createCrater = true;
 		if(name.StartsWith("Building")) prefab.AddComponent<ObstacleController>();
 		else if(name.Contains("_Ragdoll")) prefab.AddComponent<RagDollController>();
 		else if(name == Str.BombCrater) prefab.AddComponent<BombCraterController>();
