@@ -3,7 +3,8 @@ using game;
 using UnityEngine;
 
 /// <summary>
-/// Blank placeholder prefabs and sprites, each prefab carrying the script its name calls for.
+/// Blank placeholder prefabs, sprites and sound clips, each prefab carrying the script its name
+/// calls for.
 /// </summary>
 public static class Prefabs
 {
@@ -18,6 +19,7 @@ public static class Prefabs
 		{
 			if(uid.CheckPrefab()) Unit(uid);
 			EngineHost.AddSprite("Sprites/" + uid);
+			foreach(SoundManager.TYPE type in System.Enum.GetValues(typeof(SoundManager.TYPE))) EngineHost.AddClip("Sounds/" + uid + "_" + type);
 		}
 		foreach(string name in SPRITES) EngineHost.AddSprite("Sprites/" + name);
 		foreach(FieldInfo field in typeof(Str).GetFields())

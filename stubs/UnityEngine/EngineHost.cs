@@ -1,4 +1,4 @@
-// Stand-in for the Unity player loop: the host (the example) steps frames, builds scenes, fills prefabs and sprites, feeds input.
+// Stand-in for the Unity player loop: the host (the example) steps frames, builds scenes, fills prefabs, sprites and clips, feeds input.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -11,6 +11,7 @@ namespace UnityEngine {
 		public static Action<string> SceneBuilder;
 		public static readonly Dictionary<string, GameObject> Prefabs = new Dictionary<string, GameObject>();
 		public static readonly Dictionary<string, Sprite> Sprites = new Dictionary<string, Sprite>();
+		public static readonly Dictionary<string, AudioClip> Clips = new Dictionary<string, AudioClip>();
 		// Exceptions thrown by script messages: logged and kept, and the frame goes on, as in Unity.
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 
@@ -35,6 +36,10 @@ namespace UnityEngine {
 			var s = new Sprite { name = path.Substring(path.LastIndexOf('/') + 1) };
 			Sprites[path] = s;
 			return s;
+		}
+
+		public static void AddClip(string path) {
+			Clips[path] = new AudioClip { name = path.Substring(path.LastIndexOf('/') + 1) };
 		}
 
 		// Fingers held from the next frame on (screen pixels); none = all lifted. Phases come from the frame before.

@@ -75,9 +75,29 @@ namespace UnityEngine {
 		public void Stop() { _playing = false; }
 	}
 
+	// A blank clip: a second of silence.
+	public class AudioClip : Object {
+		internal const double LENGTH = 1;
+	}
+
+	// Sends nothing to a device: the clip plays from Play to its end (a looping one until Stop), one-shots beside it.
 	public class AudioSource : Behaviour {
 		public bool playOnAwake = true;
-		public void Stop() { }
+		public AudioClip clip;
+		public bool loop;
+		double _end;   // the unscaled time the clip ends
+		internal readonly List<KeyValuePair<AudioClip, double>> _shots = new List<KeyValuePair<AudioClip, double>>();   // with their ends
+
+		public bool isPlaying { get { return _end > Time._unscaled; } }
+		public void Play() { _end = loop ? double.PositiveInfinity : Time._unscaled + AudioClip.LENGTH; }
+		public void PlayOneShot(AudioClip clip) {
+			_shots.RemoveAll(s => s.Value <= Time._unscaled);
+			_shots.Add(new KeyValuePair<AudioClip, double>(clip, Time._unscaled + AudioClip.LENGTH));
+		}
+		public void Stop() {
+			_end = 0;
+			_shots.Clear();
+		}
 	}
 
 	public class Animator : Behaviour {

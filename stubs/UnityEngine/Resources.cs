@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Resources: TextAssets from files under the project's src/Resources folder, prefabs and sprites from EngineHost.
+// Stand-in for UnityEngine's Resources: TextAssets from files under the project's src/Resources folder, prefabs, sprites and audio clips from EngineHost.
 using System;
 using System.IO;
 using System.Linq;
@@ -8,6 +8,7 @@ namespace UnityEngine {
 		public static T Load<T>(string path) where T : Object {
 			if (typeof(T) == typeof(GameObject)) { GameObject g; return EngineHost.Prefabs.TryGetValue(path, out g) ? (T)(Object)g : null; }
 			if (typeof(T) == typeof(Sprite)) { Sprite s; return EngineHost.Sprites.TryGetValue(path, out s) ? (T)(Object)s : null; }
+			if (typeof(T) == typeof(AudioClip)) { AudioClip c; return EngineHost.Clips.TryGetValue(path, out c) ? (T)(Object)c : null; }
 			if (typeof(T) != typeof(TextAsset)) return null;
 			string root = Root();
 			if (root == null) return null;
