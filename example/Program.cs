@@ -14,7 +14,7 @@ using UnityEngine.UI;
 ///   release            fingers lifted (one frame)
 ///   press PATH Method [ARG]  a button: calls Method on the object at PATH
 ///   wait N             N frames
-///   screen             every active object's Text with its path
+///   screen             every active object's Text with its path, then the GUI labels
 /// </summary>
 public static class Program
 {
@@ -72,6 +72,7 @@ public static class Program
 				{
 					if(!string.IsNullOrEmpty(text.text)) output.WriteLine(Path(text.transform) + ": " + text.text);
 				}
+				foreach(string label in EngineHost.Labels) output.WriteLine("GUI: " + label);
 				break;
 			default:
 				throw new ArgumentException("unknown step: " + step);

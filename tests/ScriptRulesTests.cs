@@ -21,6 +21,17 @@ public class ScriptRulesTests
 	}
 
 	[Fact]
+	public void AMatchShowsTheFpsOverlay()
+	{
+		StringWriter output = Fresh.Start();
+		Program.Play(output, "Lobby", "wait", "100", "screen");
+
+		Assert.Contains("GUI: 40.0 ms (25 fps)\nGUI: (fixed 25 fps / ", output.ToString());
+		Assert.Contains("GUI: units DOWN 6 / UP 4", output.ToString());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void AnEpicUnitStaysLockedUntilItIsBought()
 	{
 		StringWriter output = Fresh.Start();

@@ -94,8 +94,8 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// A match's camera under the shake, its ground, and "GameManager" with its pool and the
-	/// result popup.
+	/// A match's camera under the shake, its ground, "GameManager" with its pool and the result
+	/// popup, and the FPS overlay.
 	/// </summary>
 	static void Match()
 	{
@@ -105,6 +105,7 @@ public static partial class Scenes
 		Add<MyPool>("GameManager");
 		Add<GameManager>("GameManager");
 		Add<Ricimi.PopupOpener>("GameManager").popupPrefab = ResultPopup();
+		Add<FPSDisplay>("FPSDisplay");
 	}
 
 	/// <summary>

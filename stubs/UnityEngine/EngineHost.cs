@@ -5,13 +5,15 @@ using System.Reflection;
 
 namespace UnityEngine {
 	public static class EngineHost {
-		const double DT = 0.04;   // 25 fixed frames a second; one step = one fixed frame + one Update
+		const double DT = 0.04;   // 25 fixed frames a second; one step = one fixed frame + one Update + one OnGUI
 
 		// Builds the named scene (called by SceneManager.LoadScene after the old scene's roots are gone).
 		public static Action<string> SceneBuilder;
 		public static readonly Dictionary<string, GameObject> Prefabs = new Dictionary<string, GameObject>();
 		public static readonly Dictionary<string, Sprite> Sprites = new Dictionary<string, Sprite>();
 		public static readonly Dictionary<string, AudioClip> Clips = new Dictionary<string, AudioClip>();
+		// The GUI labels drawn in the last frame's OnGUI pass.
+		public static readonly List<string> Labels = new List<string>();
 		// Exceptions thrown by script messages: logged and kept, and the frame goes on, as in Unity.
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 
@@ -62,6 +64,8 @@ namespace UnityEngine {
 			RunStarts();
 			Pass("Update");
 			RunTimers();
+			Labels.Clear();
+			Pass("OnGUI");
 			while (_toDestroy.Count > 0) {
 				Object[] list = _toDestroy.ToArray();
 				_toDestroy.Clear();

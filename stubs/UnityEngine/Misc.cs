@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's small pieces: Debug, Time, Screen, Application, assets, renderers, particles, audio, animator, GUI; drawing does nothing.
+// Stand-in for UnityEngine's small pieces: Debug, Time, Screen, Application, assets, renderers, particles, audio, animator, GUI (labels kept for the host); other drawing does nothing.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -127,6 +127,6 @@ namespace UnityEngine {
 	}
 
 	public static class GUI {
-		public static void Label(Rect position, string text, GUIStyle style) { }
+		public static void Label(Rect position, string text, GUIStyle style) { EngineHost.Labels.Add(text); }
 	}
 }
