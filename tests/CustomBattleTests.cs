@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.IO;
+using d2;
+using game;
 using UnityEngine;
 using Xunit;
 
@@ -33,6 +36,46 @@ public class CustomBattleTests
 		Assert.Matches("Canvas/EndMessage: (LEFT WIN|RIGHT WIN|DRAW)", text);
 		Assert.Contains("Canvas/WinPopup(Clone)/Gem: +", text);
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<HomeUI>());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void TheUnitsPlayTheirSoundsTheShellsLeaveCratersAndTheTurretRecoils()
+	{
+		Fresh.Start();
+		MatchInfo.Down.Init(PLAYER_MODE.AI, 0, "name1", 10, NATION.NONE,
+			new List<UnitInfo> { new UnitInfo(UID.U_Priest, new Vector(-500, -3000)), new UnitInfo(UID.U_Mortar, new Vector(500, -3000)) });
+		MatchInfo.Up.Init(PLAYER_MODE.AI, 1, "name2", 10, NATION.NONE,
+			new List<UnitInfo> { new UnitInfo(UID.G_Rifle, new Vector(0, -3000)), new UnitInfo(UID.G_Rifle, new Vector(500, -3000)) });
+		MatchInfo.Setting(GAME_MODE.CUSTOM, SIDE.DOWN, 1);
+		Program.Play(new StringWriter(), "Game");
+
+		var played = new HashSet<string>();
+		var loops = new HashSet<AudioSource>();
+		bool recoiled = false;
+		for(int frame = 0; frame < 1000; frame++)
+		{
+			EngineHost.Step();
+			foreach(AudioSource source in Object.FindObjectsOfType<AudioSource>())
+			{
+				foreach(var shot in source._shots) played.Add(source.name + ": " + shot.Key.name);
+				if(source.isPlaying) loops.Add(source);   // only the loops use Play
+			}
+			// The Priest's turret kicked up about 5 degrees.
+			foreach(Rebounder rebounder in Object.FindObjectsOfType<Rebounder>())
+			{
+				recoiled |= rebounder._target.transform.localEulerAngles.x is > 350 and < 358;
+			}
+		}
+
+		Assert.Contains("SoundManager: U_Priest_FIRE", played);
+		Assert.Contains("SoundManager: CannonBallistic_DIE", played);
+		Assert.Contains("MortarShell(Clone): MortarShell_MOVE", played);
+		Assert.Contains(loops, loop => loop.clip.name == "U_Priest_MOVE" && !loop.isPlaying);
+		// No cannon fires and no vehicle dies here: the craters are the shells'.
+		Assert.Equal(2, GameLogic.GetUnitCount(SIDE.DOWN));
+		Assert.NotEmpty(Object.FindObjectsOfType<BombCraterController>());
+		Assert.True(recoiled);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 }
