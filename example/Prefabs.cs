@@ -3,7 +3,8 @@ using game;
 using UnityEngine;
 
 /// <summary>
-/// Blank placeholder prefabs and sprites, each prefab carrying the script its name calls for.
+/// Blank placeholder prefabs, sprites and sound clips, each prefab carrying the script its name
+/// calls for.
 /// </summary>
 public static class Prefabs
 {
@@ -18,6 +19,7 @@ public static class Prefabs
 		{
 			if(uid.CheckPrefab()) Unit(uid);
 			EngineHost.AddSprite("Sprites/" + uid);
+			foreach(SoundManager.TYPE type in System.Enum.GetValues(typeof(SoundManager.TYPE))) EngineHost.AddClip("Sounds/" + uid + "_" + type);
 		}
 		foreach(string name in SPRITES) EngineHost.AddSprite("Sprites/" + name);
 		foreach(FieldInfo field in typeof(Str).GetFields())
@@ -51,11 +53,17 @@ public static class Prefabs
 		GameObject turret = new GameObject("Turret");
 		turret.transform.SetParent(prefab.transform);
 		prefab.AddComponent<VehicleTurretController>()._turretObj = turret;
+		Rebounder rebounder = prefab.AddComponent<Rebounder>();
+		rebounder._invoker = turret;
+		rebounder._target = turret;
 	}
 
 	static void Effect(string name)
 	{
 		GameObject prefab = EngineHost.AddPrefab("Prefabs/" + name);
+		// The shells' explosion makes its crater in its first physics step, ahead of the AutoRelease
+		// that returns it (its blank particles stopped) to the pool in that step.
+		if(name == Str.HowitzerDebris) prefab.AddComponent<ExplosionController>()._createCrater = true;
 		if(name.StartsWith("Building")) prefab.AddComponent<ObstacleController>();
 		else if(name.Contains("_Ragdoll")) prefab.AddComponent<RagDollController>();
 		else if(name == Str.BombCrater) prefab.AddComponent<BombCraterController>();

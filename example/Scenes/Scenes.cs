@@ -124,8 +124,8 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// A match's camera under the shake, its ground, and "GameManager" with its pool and the
-	/// opener of the result popup.
+	/// A match's camera under the shake, its ground, "GameManager" with its pool and the opener
+	/// of the result popup, and the FPS overlay.
 	/// </summary>
 	static Ricimi.PopupOpener Match()
 	{
@@ -134,6 +134,7 @@ public static partial class Scenes
 		Ground("Map");
 		Add<MyPool>("GameManager");
 		Add<GameManager>("GameManager");
+		Add<FPSDisplay>("FPSDisplay");
 		return Add<Ricimi.PopupOpener>("GameManager");
 	}
 

@@ -1,16 +1,19 @@
-// Stand-in for the Unity player loop: the host (the example) steps frames, builds scenes, fills prefabs and sprites, feeds input.
+// Stand-in for the Unity player loop: the host (the example) steps frames, builds scenes, fills prefabs, sprites and clips, feeds input.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine {
 	public static class EngineHost {
-		const double DT = 0.04;   // 25 fixed frames a second; one step = one fixed frame + one Update
+		const double DT = 0.04;   // 25 fixed frames a second; one step = one fixed frame + one Update + one OnGUI
 
 		// Builds the named scene (called by SceneManager.LoadScene after the old scene's roots are gone).
 		public static Action<string> SceneBuilder;
 		public static readonly Dictionary<string, GameObject> Prefabs = new Dictionary<string, GameObject>();
 		public static readonly Dictionary<string, Sprite> Sprites = new Dictionary<string, Sprite>();
+		public static readonly Dictionary<string, AudioClip> Clips = new Dictionary<string, AudioClip>();
+		// The GUI labels drawn in the last frame's OnGUI pass.
+		public static readonly List<string> Labels = new List<string>();
 		// Exceptions thrown by script messages: logged and kept, and the frame goes on, as in Unity.
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 
@@ -37,6 +40,10 @@ namespace UnityEngine {
 			var s = new Sprite { name = path.Substring(path.LastIndexOf('/') + 1) };
 			Sprites[path] = s;
 			return s;
+		}
+
+		public static void AddClip(string path) {
+			Clips[path] = new AudioClip { name = path.Substring(path.LastIndexOf('/') + 1) };
 		}
 
 		// Fingers held from the next frame on (screen pixels); none = all lifted. Phases come from the frame before.
@@ -70,6 +77,8 @@ namespace UnityEngine {
 			RunStarts();
 			Pass("Update");
 			RunTimers();
+			Labels.Clear();
+			Pass("OnGUI");
 			while (_toDestroy.Count > 0) {
 				Object[] list = _toDestroy.ToArray();
 				_toDestroy.Clear();
