@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// dotnet run --project example -- SCENE STEP...
 ///   tap X Z            a one-finger tap at world x,z
 ///   touch X Z [X2 Z2]  fingers held at world x,z (one frame)
-///   release            fingers lifted (one frame)
+///   release            fingers lifted (two frames: the lift, then none)
 ///   press PATH         a click on the Button at PATH (NAME#N: the N-th child of that name)
 ///   wait N             N frames
 ///   screen             every active object's Text with its path, then the GUI labels
@@ -48,16 +48,14 @@ public static class Program
 			case "tap":
 				EngineHost.Touch(Screen(a, 0));
 				EngineHost.Step();
-				EngineHost.Touch();
-				EngineHost.Step();
-				break;
+				goto case "release";
 			case "touch":
 				EngineHost.Touch(a.Length >= 4 ? new[] { Screen(a, 0), Screen(a, 2) } : new[] { Screen(a, 0) });
 				EngineHost.Step();
 				break;
 			case "release":
 				EngineHost.Touch();
-				EngineHost.Step();
+				EngineHost.Frames(2);
 				break;
 			case "press":
 				GameObject obj = Find(a[0]);

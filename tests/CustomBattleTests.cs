@@ -40,6 +40,23 @@ public class CustomBattleTests
 	}
 
 	[Fact]
+	public void TheCameraRigPansAndPinchesAndATapStillPlacesTheUnitWhereItWasTapped()
+	{
+		Program.Play(Fresh.Start(), "Custom", "wait", "5", "press", UNIT + "0/Button",
+			"touch", "0", "0", "touch", "0", "-5", "touch", "0", "-10", "release",
+			"touch", "0", "0", "10", "0", "touch", "0", "0", "20", "5", "release", "tap", "5", "-25");
+
+		// The drag moved the view up the map; spread apart, the fingers zoomed in and turned it.
+		Transform rig = GameObject.Find("/MyCamera").transform;
+		Assert.True(rig.position.z > 1f);
+		Assert.True(GameObject.Find("/MyCamera/Tilt/Camera").transform.localPosition.z > -73f);
+		Assert.NotEqual(0f, rig.eulerAngles.y);
+		Vector3 placed = Object.FindObjectOfType<UnitController>().transform.position;
+		Assert.True((placed - new Vector3(5f, 0f, -25f)).magnitude < 0.1f, placed.ToString());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void TheUnitsPlayTheirSoundsTheShellsLeaveCratersAndTheTurretRecoils()
 	{
 		Fresh.Start();

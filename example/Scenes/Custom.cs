@@ -5,12 +5,12 @@ public static partial class Scenes
 {
 	/// <summary>
 	/// The custom battle's set-up: CustomUI on the Canvas with its tabs and buttons, CustomManager,
-	/// the maps and UnitAdder.
+	/// the maps, UnitAdder and the camera rig.
 	/// </summary>
 	static void Custom()
 	{
 		Add<NotificationCenter>("NotificationCenter");
-		Camera camera = MainCamera("Main Camera", 0f, 0f, 42f);
+		Camera camera = CameraRig("MyCamera");
 		Ground("Maps/Map0");
 		Ground("Maps/Map1");
 		Add<MapLoader>("Maps")._maps = new[] { Obj("Maps/Map0"), Obj("Maps/Map1") };

@@ -7,12 +7,12 @@ public static partial class Scenes
 {
 	/// <summary>
 	/// The level's match: GameManager with its pool and result popup, GameUI on the Canvas with
-	/// the pause menu (its give-up button also runs the game again), the map and the player's commands (TacticsControl).
+	/// the pause menu (its give-up button also runs the game again) and the help button, the map and the player's commands (TacticsControl).
 	/// </summary>
 	static void Game()
 	{
 		Add<NotificationCenter>("NotificationCenter");
-		Ricimi.PopupOpener opener = Match();
+		Ricimi.PopupOpener opener = Match(false);
 
 		Add<MarkUI>("Canvas/AttackMark");
 		Hidden("Canvas/AttackMark");
@@ -30,6 +30,10 @@ public static partial class Scenes
 		OnClick(Obj("Canvas/Pause"), pause, true);
 		OnClick(Obj("Canvas/PausePanel/Continue"), ui.GameContinue);
 		OnClick(Obj("Canvas/PausePanel/Continue"), pause, false);
+		HelpButton help = Add<HelpButton>("Canvas/Help");
+		Add<Text>("HelpCanvas/Title").text = "Help";
+		help._helpCanvas = Hidden("HelpCanvas");
+		OnClick(help.gameObject, help.OnClick);
 		// Time stays stopped across a scene load, so giving up runs the game again first.
 		OnClick(Obj("Canvas/PausePanel/GiveUp"), ui.GameContinue);
 		OnClick(Obj("Canvas/PausePanel/GiveUp"), ui.BackToLobbyByCancel);

@@ -7,11 +7,11 @@ public static partial class Scenes
 	/// <summary>
 	/// The combat match: GameManager with its pool and result popup, CombatUI on the Canvas with a
 	/// button a unit of the player's deck (Select), InputManager for the taps that place units, and
-	/// the shaking camera.
+	/// the shaking camera rig.
 	/// </summary>
 	static void GameCombat()
 	{
-		Ricimi.PopupOpener opener = Match();
+		Ricimi.PopupOpener opener = Match(true);
 		Add<InputManager>("InputManager");
 
 		CombatUI ui = Add<CombatUI>("Canvas");

@@ -74,7 +74,26 @@ public static partial class Scenes
 		obj.tag = "MainCamera";
 		obj.transform.position = new Vector3(x, 50f, z);
 		Camera camera = obj.AddComponent<Camera>();
+		camera.orthographic = true;
 		camera.orthographicSize = size;
+		return camera;
+	}
+
+	/// <summary>
+	/// The camera rig MyCamera drives over the map's bounds: the rig pans and turns, its "Tilt"
+	/// looks straight down, and "Tilt/Camera", the main camera, sits far enough back to see the map.
+	/// </summary>
+	static Camera CameraRig(string path)
+	{
+		MyCamera rig = Add<MyCamera>(path);
+		rig.MIN_X = -26f;
+		rig.MAX_X = 26f;
+		rig.MIN_Z = -40f;
+		rig.MAX_Z = 40f;
+		Obj(path + "/Tilt").transform.localRotation = Quaternion.Euler(rig.MAX_TILT, 0f, 0f);
+		Camera camera = Add<Camera>(path + "/Tilt/Camera");
+		camera.gameObject.tag = "MainCamera";
+		camera.transform.localPosition = new Vector3(0f, 0f, -73f);
 		return camera;
 	}
 
@@ -124,13 +143,14 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// A match's camera under the shake, its ground, "GameManager" with its pool and the opener
+	/// A match's camera (or camera rig) under the shake, its ground, "GameManager" with its pool and the opener
 	/// of the result popup, and the FPS overlay.
 	/// </summary>
-	static Ricimi.PopupOpener Match()
+	static Ricimi.PopupOpener Match(bool cameraRig)
 	{
 		Add<CameraShake>("CameraShake");
-		MainCamera("CameraShake/Main Camera", 0f, 0f, 42f);
+		if(cameraRig) CameraRig("CameraShake/MyCamera");
+		else MainCamera("CameraShake/Main Camera", 0f, 0f, 42f);
 		Ground("Map");
 		Add<MyPool>("GameManager");
 		Add<GameManager>("GameManager");

@@ -1,7 +1,9 @@
-// Stand-in for UnityEngine's Camera: a top-down orthographic view; a screen pixel maps to the ground point under it, turned by the camera's yaw.
+// Stand-in for UnityEngine's Camera: a top-down view, orthographic or seen from its height; a screen pixel maps to the ground point under it, turned by the camera's yaw.
 namespace UnityEngine {
 	public class Camera : Behaviour {
+		public bool orthographic;
 		public float orthographicSize = 5;
+		public float fieldOfView = 60;
 
 		// The first enabled camera on an active object tagged "MainCamera".
 		public static Camera main {
@@ -17,8 +19,15 @@ namespace UnityEngine {
 		public int pixelWidth { get { return Screen.width; } }
 		public int pixelHeight { get { return Screen.height; } }
 
-		float UnitsPerPixel { get { return 2 * orthographicSize / Screen.height; } }
-		Quaternion Yaw { get { return Quaternion.Euler(0, transform.eulerAngles.y, 0); } }
+		// The ground's half height in view: the orthographic size, or what the field of view spans from the camera's height.
+		float UnitsPerPixel { get { return 2 * (orthographic ? orthographicSize : transform.position.y * (float)System.Math.Tan(fieldOfView * System.Math.PI / 360)) / Screen.height; } }
+		// The turn about the vertical, read off the camera's right, which a tilt about it leaves as it is.
+		Quaternion Yaw {
+			get {
+				Vector3 right = transform.right;
+				return Quaternion.Euler(0, (float)(System.Math.Atan2(-right.z, right.x) * 180 / System.Math.PI), 0);
+			}
+		}
 
 		// Straight down from the camera's height, through the world point under the pixel.
 		public Ray ScreenPointToRay(Vector3 pos) {
