@@ -1,6 +1,5 @@
 using d2;
 using game;
-using UnityEngine;
 
 /// <summary>
 /// One match's flow, run by GameManager once per fixed frame: Start, an intro countdown, then the

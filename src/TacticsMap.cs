@@ -1,5 +1,4 @@
 using game;
-using UnityEngine;
 
 /// <summary>
 /// The level map's buildings: static obstacles in the middle of the field, on no side.

@@ -14,7 +14,7 @@ public class MatchTests
 		Program.Play(output, "Lobby", "wait", "5", "press", "Canvas/Pause", "wait", "100", "screen",
 			"press", "Canvas/PausePanel/Continue", "wait", "100", "screen",
 			"press", "Canvas/Pause", "press", "Canvas/PausePanel/GiveUp", "wait", "3000", "screen",
-			"press", POPUP + "Ad", "wait", "2", "screen", "press", POPUP + "Next", "wait", "2");
+			"press", POPUP + "Ad", "wait", "10", "screen", "press", POPUP + "Next", "wait", "2");
 		string[] screens = output.ToString().Split("> screen");
 
 		// Paused, the countdown holds; continued, it runs out; given up, the level starts again.

@@ -48,6 +48,28 @@ public class ScriptRulesTests
 	}
 
 	[Fact]
+	public void WhenNoAdLoadsTheEventAdShowsTheNoAdPopupAndGrantsNoEpic()
+	{
+		StringWriter output = Fresh.Start();
+		GoogleMobileAds.Api.MobileAds.FailLoads = true;
+		try
+		{
+			// An ad loaded before is shown once, and the next visit finds none.
+			for(int visit = 0; visit < 2; visit++)
+			{
+				Program.Play(output, "Home", "press", "Canvas/Custom", "wait", "2", "press", "Canvas/Top/EventAd", "wait", "5");
+			}
+		}
+		finally
+		{
+			GoogleMobileAds.Api.MobileAds.FailLoads = false;
+		}
+		Assert.NotNull(GameObject.Find("Canvas/NoAdPopup"));
+		Assert.Null(GameObject.Find("Canvas/OneTimeEpicToast"));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void LangShowsTheLanguageItWasGivenAndRefusesOthers()
 	{
 		string table = File.ReadAllText(Path.Combine(RecordingFactory.Root(), "src", "Resources", "Data", "lang.txt"));

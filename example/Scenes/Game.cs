@@ -1,5 +1,4 @@
 using Gamestrap;
-using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 

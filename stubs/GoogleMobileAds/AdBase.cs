@@ -1,4 +1,4 @@
-// Stand-in for what GoogleMobileAds.Api's ad formats share: a load succeeds at once (unless MobileAds.FailLoads); a shown ad is used up.
+// Stand-in for what GoogleMobileAds.Api's ad formats share: a load answers at the end of the frame, a success unless MobileAds.FailLoads; a shown ad is used up.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -17,15 +17,19 @@ namespace GoogleMobileAds.Api
 
         protected void Load()
         {
-            _loaded = !MobileAds.FailLoads;
-            if (_loaded)
+            bool fails = MobileAds.FailLoads;
+            UnityEngine.EngineHost._nextFrame.Add(() =>
             {
-                OnAdLoaded?.Invoke(this, EventArgs.Empty);
-            }
-            else
-            {
-                OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" });
-            }
+                _loaded = !fails;
+                if (_loaded)
+                {
+                    OnAdLoaded?.Invoke(this, EventArgs.Empty);
+                }
+                else
+                {
+                    OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+                }
+            });
         }
 
         public bool IsLoaded()

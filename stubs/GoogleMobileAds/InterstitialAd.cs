@@ -1,4 +1,4 @@
-// Stand-in for GoogleMobileAds.Api's InterstitialAd: a load succeeds at once (unless MobileAds.FailLoads); Show opens, then closes.
+// Stand-in for GoogleMobileAds.Api's InterstitialAd: a load answers at the end of the frame, a success unless MobileAds.FailLoads; Show opens, then closes.
 namespace GoogleMobileAds.Api
 {
     public class InterstitialAd : AdBase

@@ -1,4 +1,4 @@
-// Stand-in for GoogleMobileAds.Api's RewardBasedVideoAd: a load succeeds at once (unless MobileAds.FailLoads); Show rewards, then closes.
+// Stand-in for GoogleMobileAds.Api's RewardBasedVideoAd: a load answers at the end of the frame, a success unless MobileAds.FailLoads; Show rewards, then closes.
 using System;
 
 namespace GoogleMobileAds.Api

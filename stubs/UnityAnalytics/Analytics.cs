@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Analytics' Analytics and AnalyticsResult: CustomEvent keeps each event in sentEvents and logs it.
+// Stand-in for UnityEngine.Analytics' Analytics and AnalyticsResult: CustomEvent logs each event.
 using System.Collections.Generic;
 
 namespace UnityEngine.Analytics
@@ -7,11 +7,8 @@ namespace UnityEngine.Analytics
 
     public static class Analytics
     {
-        public static readonly List<KeyValuePair<string, IDictionary<string, object>>> sentEvents = new List<KeyValuePair<string, IDictionary<string, object>>>();
-
         public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
         {
-            sentEvents.Add(new KeyValuePair<string, IDictionary<string, object>>(customEventName, eventData));
             Debug.Log("Analytics " + customEventName + " " + string.Join(", ", eventData));
             return AnalyticsResult.Ok;
         }

@@ -16,7 +16,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public int pixelWidth { get { return Screen.width; } }
 		public int pixelHeight { get { return Screen.height; } }
 
 		// The ground's half height in view: the orthographic size, or what the field of view spans from the camera's height.

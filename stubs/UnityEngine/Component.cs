@@ -8,7 +8,6 @@ namespace UnityEngine {
 		public override string name { get { return _gameObject.name; } set { _gameObject.name = value; } }
 
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
 	}
 
 	public class Behaviour : Component {

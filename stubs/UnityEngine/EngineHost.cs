@@ -65,7 +65,6 @@ namespace UnityEngine {
 		public static void Step() {
 			LoadPending();
 			Input.Advance();
-			Time._frames++;
 			Time._unscaled += DT;
 			Time._time += DT * Time.timeScale;
 			RunStarts();

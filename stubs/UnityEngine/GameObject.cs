@@ -14,8 +14,6 @@ namespace UnityEngine {
 		public int layer;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) {
 			_name = name;
 			_transform = new Transform { _gameObject = this };

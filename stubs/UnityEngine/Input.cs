@@ -10,7 +10,7 @@ namespace UnityEngine {
 
 	public struct Touch {
 		public int fingerId;
-		public Vector2 position, deltaPosition;
+		public Vector2 position;
 		public TouchPhase phase;
 	}
 
@@ -26,7 +26,7 @@ namespace UnityEngine {
 				Vector2? now = i < _held.Length ? _held[i] : null, before = i < _prevHeld.Length ? _prevHeld[i] : null;
 				if (now != null) {
 					Vector2 d = before == null ? Vector2.zero : now.Value - before.Value;
-					list.Add(new Touch { fingerId = i, position = now.Value, deltaPosition = d,
+					list.Add(new Touch { fingerId = i, position = now.Value,
 						phase = before == null ? TouchPhase.Began : d == Vector2.zero ? TouchPhase.Stationary : TouchPhase.Moved });
 				} else if (before != null) {
 					list.Add(new Touch { fingerId = i, position = before.Value, phase = TouchPhase.Ended });

@@ -14,7 +14,6 @@ namespace UnityEngine {
 	public static class Time {
 		internal static double _time, _fixedTime, _unscaled, _levelLoad;
 		internal static bool _inFixed;
-		internal static int _frames;
 
 		public static float timeScale { get; set; } = 1;
 		public static float time { get { return (float)(_inFixed ? _fixedTime : _time); } }

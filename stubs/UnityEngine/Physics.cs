@@ -7,9 +7,7 @@ namespace UnityEngine {
 
 	public struct RaycastHit {
 		public Vector3 point;
-		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
 	public abstract class Collider : Behaviour { }
@@ -18,7 +16,7 @@ namespace UnityEngine {
 		public Vector3 center = Vector3.zero, size = Vector3.one;
 	}
 
-	public enum ForceMode { Force, Impulse }
+	public enum ForceMode { Impulse }
 
 	public class Rigidbody : Component {
 		public float mass = 1;
@@ -54,7 +52,7 @@ namespace UnityEngine {
 					if (enter > exit || enter < 0 || enter > best) continue;
 					best = enter;
 					found = true;
-					hitInfo = new RaycastHit { point = ray.origin + ray.direction * enter, distance = enter, collider = box };
+					hitInfo = new RaycastHit { point = ray.origin + ray.direction * enter, collider = box };
 				}
 			}
 			return found;

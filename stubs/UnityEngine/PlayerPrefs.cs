@@ -40,8 +40,6 @@ namespace UnityEngine {
 		public static void SetInt(string key, int value) { Set(key, "i:" + value); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, "s:") ?? defaultValue; }
 		public static void SetString(string key, string value) { Set(key, "s:" + value); }
-		public static bool HasKey(string key) { return Data().ContainsKey(key); }
-		public static void DeleteAll() { Data().Clear(); Save(); }
 		public static void Save() { string json = JsonSerializer.Serialize(Data()); File.WriteAllText(_path, json); }
 	}
 }

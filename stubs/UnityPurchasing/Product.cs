@@ -1,17 +1,12 @@
 // Stand-in for UnityEngine.Purchasing's Product, ProductDefinition, ProductMetadata, ProductCollection and PurchaseEventArgs.
-using System.Collections.Generic;
-
 namespace UnityEngine.Purchasing
 {
     public class ProductDefinition
     {
         public string id { get; private set; }
-        public ProductType type { get; private set; }
-
-        public ProductDefinition(string id, ProductType type)
+        public ProductDefinition(string id)
         {
             this.id = id;
-            this.type = type;
         }
     }
 
