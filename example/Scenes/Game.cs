@@ -6,7 +6,8 @@ public static partial class Scenes
 {
 	/// <summary>
 	/// The level's match: GameManager with its pool and result popup, GameUI on the Canvas with
-	/// the pause menu (its give-up button also runs the game again) and the help button, the map and the player's commands (TacticsControl).
+	/// the pause menu (its give-up button also runs the game again) and the help button, the map
+	/// and the player's commands (TacticsControl).
 	/// </summary>
 	static void Game()
 	{

@@ -143,8 +143,8 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// A match's camera (or camera rig) under the shake, its ground, "GameManager" with its pool and the opener
-	/// of the result popup, and the FPS overlay.
+	/// A match's camera (or camera rig) under the shake, its ground, "GameManager" with its pool
+	/// and the opener of the result popup, and the FPS overlay.
 	/// </summary>
 	static Ricimi.PopupOpener Match(bool cameraRig)
 	{
