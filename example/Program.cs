@@ -60,7 +60,8 @@ public static class Program
 			case "press":
 				GameObject obj = Find(a[0]);
 				if(obj == null) throw new ArgumentException("no active object at " + a[0]);
-				if(!EngineHost.Click(obj)) output.WriteLine(a[0] + " is disabled");
+				string refused = EngineHost.Click(obj);
+				if(refused != null) output.WriteLine(a[0] + " " + refused);
 				EngineHost.Step();
 				break;
 			case "wait":
@@ -86,21 +87,27 @@ public static class Program
 	}
 
 	/// <summary>
-	/// The active object at PATH; "PATH#N" is the N-th child (from 0) of that name under its parent.
+	/// The active object at PATH; "NAME#N" in it is the N-th child (from 0) of that name under its parent.
 	/// </summary>
 	static GameObject Find(string path)
 	{
-		int hash = path.LastIndexOf('#'), slash = path.LastIndexOf('/');
+		int hash = path.IndexOf('#');
 		if(hash < 0) return GameObject.Find(path);
-		GameObject parent = GameObject.Find(path.Substring(0, slash));
-		string name = path.Substring(slash + 1, hash - slash - 1);
-		int n = int.Parse(path.Substring(hash + 1));
-		for(int i = 0; parent != null && i < parent.transform.childCount; i++)
+		int slash = path.LastIndexOf('/', hash);
+		GameObject obj = GameObject.Find(path.Substring(0, slash));
+		foreach(string part in path.Substring(slash + 1).Split('/'))
 		{
-			GameObject child = parent.transform.GetChild(i).gameObject;
-			if(child.name == name && child.activeInHierarchy && n-- == 0) return child;
+			string[] nameAndN = part.Split('#');
+			int n = nameAndN.Length > 1 ? int.Parse(nameAndN[1]) : 0;
+			GameObject parent = obj;
+			obj = null;
+			for(int i = 0; parent != null && obj == null && i < parent.transform.childCount; i++)
+			{
+				GameObject child = parent.transform.GetChild(i).gameObject;
+				if(child.name == nameAndN[0] && child.activeInHierarchy && n-- == 0) obj = child;
+			}
 		}
-		return null;
+		return obj;
 	}
 
 	static string Path(Transform t)

@@ -8,16 +8,18 @@ public class MatchTests
 	const string POPUP = "Canvas/WinPopup(Clone)/";
 
 	[Fact]
-	public void ALevelPausesContinuesGivesUpAndAfterAWinTheAdAndNextGoOn()
+	public void ALevelShowsHelpPausesContinuesGivesUpAndAfterAWinTheAdAndNextGoOn()
 	{
 		StringWriter output = Fresh.Start();
-		Program.Play(output, "Lobby", "wait", "5", "press", "Canvas/Pause", "wait", "100", "screen",
-			"press", "Canvas/PausePanel/Continue", "wait", "100", "screen",
+		Program.Play(output, "Lobby", "wait", "5", "press", "Canvas/Help", "press", "Canvas/Pause", "wait", "100", "screen",
+			"press", "HelpCanvas/Close", "press", "Canvas/PausePanel/Continue", "wait", "100", "screen",
 			"press", "Canvas/Pause", "press", "Canvas/PausePanel/GiveUp", "wait", "3000", "screen",
 			"press", POPUP + "Ad", "wait", "10", "screen", "press", POPUP + "Next", "wait", "2");
 		string[] screens = output.ToString().Split("> screen");
 
-		// Paused, the countdown holds; continued, it runs out; given up, the level starts again.
+		// Help shows until closed; paused, the countdown holds; continued, it runs out; given up, the level starts again.
+		Assert.Contains("HelpCanvas/Title: Help", screens[1]);
+		Assert.DoesNotContain("HelpCanvas", screens[2]);
 		Assert.Contains("Canvas/PausePanel/Title: Pause", screens[1]);
 		Assert.Contains("Canvas/Message: 3", screens[1]);
 		Assert.DoesNotContain("Canvas/PausePanel/Title", screens[2]);
@@ -36,7 +38,7 @@ public class MatchTests
 	{
 		StringWriter output = Fresh.Start();
 		Program.Play(output, "CombatDeck", "wait", "2", "press", "Canvas/Deck/DeckButton(Clone)#7",
-			"press", "Canvas/Start", "screen", "press", "Canvas/Slots/Content/SlotButton(Clone)#1", "press", "Canvas/Start",
+			"press", "Canvas/Start", "screen", "press", "Canvas/Slots/Content/SlotButton(Clone)#1/Button", "press", "Canvas/Start",
 			"wait", "150", "screen", "press", "Canvas/Bottom/Units/Unit0", "tap", "0", "-30", "wait", "2", "screen",
 			"wait", "15000", "press", POPUP + "Home", "wait", "2");
 		string[] screens = output.ToString().Split("> screen");

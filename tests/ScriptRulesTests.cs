@@ -37,13 +37,20 @@ public class ScriptRulesTests
 		StringWriter output = Fresh.Start();
 		string[] placeAnEpic = { "Custom", "wait", "5", "press", "Canvas/BottomLeft/Tabs/Epic",
 			"press", "Canvas/BottomLeft/Bg/Unit0/Button", "tap", "-10", "-20", "screen" };
+		const string PERSHING_SLOT = "Canvas/Slots/Content/SlotButton(Clone)#14/Button";
 		Program.Play(output, placeAnEpic);
 		Assert.Contains("Canvas/Top/DownMoney: 0", output.ToString());
+		// In CombatDeck the slot's Lock lies over its button and takes the click.
+		Program.Play(output, "CombatDeck", "wait", "2", "press", "Canvas/Deck/DeckButton(Clone)#7", "press", PERSHING_SLOT);
+		Assert.Contains(PERSHING_SLOT + " is covered by Lock", output.ToString());
+		Assert.Equal(UID.None, GameData.CombatDeck[7]);
 
 		GameData.AddUnitPurchased(UID.U_Pershing);
 		output = new StringWriter();
 		Program.Play(output, placeAnEpic);
 		Assert.Contains("Canvas/Top/DownMoney: " + game.Stat.Get(UID.U_Pershing)._coin, output.ToString());
+		Program.Play(output, "CombatDeck", "wait", "2", "press", PERSHING_SLOT);
+		Assert.Equal(UID.U_Pershing, GameData.CombatDeck[7]);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 

@@ -15,7 +15,8 @@ public static partial class Scenes
 		deck.DeckParent = Add<RectTransform>("Canvas/Deck");
 		deck.buttonMask = Obj("Canvas/ButtonMask");
 		CombatSlotManager slots = Add<CombatSlotManager>("GameManagers");
-		slots.pfSlot = Prefab<CombatSlotButton>("CombatDeck/SlotButton", button => button.OnClick);
+		// A slot's Button is its "Button" child; the slot's Lock, drawn after it, takes a locked epic's click.
+		slots.pfSlot = Prefab<CombatSlotButton>("CombatDeck/SlotButton", slot => slot.OnClick, "Button");
 		slots.pfSplitter = Prefab<RectTransform>("CombatDeck/Splitter");
 		slots.SlotParent = Add<RectTransform>("Canvas/Slots/Content");
 

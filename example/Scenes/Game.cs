@@ -6,8 +6,8 @@ public static partial class Scenes
 {
 	/// <summary>
 	/// The level's match: GameManager with its pool and result popup, GameUI on the Canvas with
-	/// the pause menu (its give-up button also runs the game again) and the help button, the map
-	/// and the player's commands (TacticsControl).
+	/// the pause menu (its give-up button also runs the game again), the help button with its canvas's
+	/// Close, the map and the player's commands (TacticsControl).
 	/// </summary>
 	static void Game()
 	{
@@ -32,6 +32,7 @@ public static partial class Scenes
 		OnClick(Obj("Canvas/PausePanel/Continue"), pause, false);
 		HelpButton help = Add<HelpButton>("Canvas/Help");
 		Add<Text>("HelpCanvas/Title").text = "Help";
+		OnClick(Obj("HelpCanvas/Close"), Obj("HelpCanvas").SetActive, false);
 		help._helpCanvas = Hidden("HelpCanvas");
 		OnClick(help.gameObject, help.OnClick);
 		// Time stays stopped across a scene load, so giving up runs the game again first.

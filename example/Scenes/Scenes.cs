@@ -200,15 +200,16 @@ public static partial class Scenes
 
 	/// <summary>
 	/// A prefab of the scene's own (kept by the host across loads) carrying the component T; a
-	/// button prefab's click calls the method onClick names on it.
+	/// button prefab's click calls the method onClick names on it, from the prefab's own Button or
+	/// from the child that button names.
 	/// </summary>
-	static GameObject Prefab<T>(string path, Func<T, UnityAction> onClick = null) where T : Component
+	static GameObject Prefab<T>(string path, Func<T, UnityAction> onClick = null, string button = null) where T : Component
 	{
 		GameObject prefab;
 		if(EngineHost.Prefabs.TryGetValue(path, out prefab)) return prefab;
 		prefab = EngineHost.AddPrefab(path);
 		T script = prefab.AddComponent<T>();
-		if(onClick != null) OnClick(prefab, onClick(script));
+		if(onClick != null) OnClick(button == null ? prefab : Child(script, button), onClick(script));
 		return prefab;
 	}
 }

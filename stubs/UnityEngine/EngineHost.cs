@@ -49,15 +49,21 @@ namespace UnityEngine {
 		// Fingers held from the next frame on (screen pixels); none = all lifted. Phases come from the frame before.
 		public static void Touch(params Vector2[] fingers) { Input._held = Array.ConvertAll(fingers, f => (Vector2?)f); }
 
-		// A click on the object's Button, as the event system sends it: its onClick runs when it is interactable; false when it is not.
-		public static bool Click(GameObject go) {
+		// A click on the object's Button, as the event system sends it: its onClick runs unless it is not interactable or a later
+		// sibling that shows an Image is drawn over it and takes the click; null when it ran, else why not.
+		public static string Click(GameObject go) {
 			UI.Button button = null;
 			foreach (Component c in go._components)
 				if (c is UI.Button b) button = b;
 			if (button == null) throw new ArgumentException("no Button at " + go.Path());
-			if (!button.interactable || !button.isActiveAndEnabled) return false;
+			if (!button.interactable || !button.isActiveAndEnabled) return "is disabled";
+			Transform parent = go.transform._parent;
+			for (int i = parent._children.IndexOf(go.transform) + 1; i < parent._children.Count; i++) {
+				GameObject over = parent._children[i].gameObject;
+				if (over._activeSelf && over._components.Exists(c => c is UI.Image)) return "is covered by " + over.name;
+			}
 			try { button.onClick.Invoke(); } catch (TargetInvocationException e) { Fail(e.InnerException); }
-			return true;
+			return null;
 		}
 
 		public static void Frames(int n) { for (int i = 0; i < n; i++) Step(); }
