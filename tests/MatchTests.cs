@@ -30,6 +30,7 @@ public class MatchTests
 		Assert.Contains(POPUP + "Gem: +" + (won ? 240 : 100), screens[4]);
 		Assert.Equal(won ? 2 : 1, GameData.GetCurrentLevel());
 		Assert.NotNull(Object.FindObjectOfType<GameUI>());
+		Assert.Null(GameObject.Find("Canvas/PausePanel/Continue"));
 		Assert.Empty(EngineHost.Exceptions);
 	}
 

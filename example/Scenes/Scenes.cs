@@ -25,16 +25,15 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// The object at a path such as "Canvas/Top/DownMoney", made with its missing parents.
+	/// The object at a path such as "Canvas/Top/DownMoney", made with its missing parents; below
+	/// the root it is found (or made) under its parent, hidden or not.
 	/// </summary>
 	static GameObject Obj(string path)
 	{
-		GameObject obj = GameObject.Find("/" + path);
-		if(obj != null) return obj;
 		int slash = path.LastIndexOf('/');
-		obj = new GameObject(path.Substring(slash + 1));
-		if(slash > 0) obj.transform.SetParent(Obj(path.Substring(0, slash)).transform);
-		return obj;
+		if(slash > 0) return Obj(path.Substring(0, slash)).transform.Find(path.Substring(slash + 1)).gameObject;
+		GameObject obj = GameObject.Find("/" + path);
+		return obj != null ? obj : new GameObject(path);
 	}
 
 	static T Add<T>(string path) where T : Component
