@@ -12,6 +12,7 @@ public class AdsAdMob : MonoBehaviour, IAdsPlatform
     private AdsManager manager;    
     private RewardBasedVideoAd rewardBasedVideoAd;
 	private Dictionary<string, InterstitialAd> interstitialAdDict;
+    private bool rewarded;
 
     private string appId = "ca-app-pub-";
 
@@ -202,8 +203,9 @@ public class AdsAdMob : MonoBehaviour, IAdsPlatform
         string type = args.Type;
         double amount = args.Amount;
         Debug.Log("User rewarded with: " + amount.ToString() + " " + type);
-        // Only the reward event reports Finished. Closing always reports Skipped afterwards, so a
-        // watched rewarded ad produces Finished and then Skipped.
+        // Only the reward event reports Finished. The close that follows then reports nothing, so
+        // a watched rewarded ad produces Finished alone.
+        rewarded = true;
         manager.AdsCallbackhandler(EAdsResult.Finished);
     }
 
@@ -224,7 +226,11 @@ public class AdsAdMob : MonoBehaviour, IAdsPlatform
 			InterstitialAd ad = (InterstitialAd)sender;			
 			LoadInterstitialAd (ad.adUnitId);
 		}
-        manager.AdsCallbackhandler(EAdsResult.Skipped);
+        if (!rewarded)
+        {
+            manager.AdsCallbackhandler(EAdsResult.Skipped);
+        }
+        rewarded = false;
     }
 
 

@@ -258,10 +258,14 @@ public class AdsManager : MonoBehaviour
 
     public void AdsLoadFail(IAdsPlatform platform)
     {
-        // Unlike the success path, the NotificationCenter is not checked for null before posting.
         if (loadedAdsDict.ContainsKey(platform.Name))
         {
             loadedAdsDict.Remove(platform.Name);
+        }
+        // As on the success path, nobody is told when the scene has no NotificationCenter.
+        if (SceneSingleton<NotificationCenter>.Instance == null)
+        {
+            return;
         }
         Dictionary<string, object> tmpDict = new Dictionary<string, object>();
         tmpDict.Add("state", EAdsReadyState.NotReady);
@@ -287,8 +291,12 @@ public class AdsManager : MonoBehaviour
                 break;
         }
 
-        // Posted for every result, including Skipped and Failed. Listeners must check "result"
-        // themselves.
+        // Posted for every result, including Skipped and Failed, when the scene has a
+        // NotificationCenter. Listeners must check "result" themselves.
+        if (SceneSingleton<NotificationCenter>.Instance == null)
+        {
+            return;
+        }
         Dictionary<string, object> tmpDict = new Dictionary<string, object>();
         tmpDict.Add("result", result);
         tmpDict.Add("zoneId", currentZoneId);

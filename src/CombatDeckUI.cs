@@ -113,8 +113,7 @@ public class CombatDeckUI : MonoBehaviour {
         EAdsResult result = (EAdsResult)notification.userInfo["result"];
         string zoneId = (string)notification.userInfo["zoneId"];
         
-        // Only a Finished result for this zone grants the reward. The Skipped that follows a close
-        // is ignored.
+        // Only a Finished result for this zone grants the reward.
         if (result == EAdsResult.Finished && zoneId.Equals("CombatDeckAd"))
         {
             ViewAdMovieComplete();
@@ -126,10 +125,13 @@ public class CombatDeckUI : MonoBehaviour {
         EAdsReadyState result = (EAdsReadyState)notification.userInfo["state"];
         string zoneId = (string)notification.userInfo["zoneId"];
 
-        // Any load result removes the observer below, even one for another zone, so a pending
-        // CombatDeckAd request can be dropped.
+        // Only this zone's load result removes the observer, so a pending CombatDeckAd request
+        // still gets its own.
         if (zoneId.Equals("CombatDeckAd") == true)
         {
+            // 한번만 받고 옵저버 제거
+            SceneSingleton<NotificationCenter>.Instance.RemoveObserver(On_AdsManager_Ads_RequestFinished);
+
             if (result == EAdsReadyState.NotReady)
             {
                 ShowNoAdsAlertPopup();
@@ -147,8 +149,5 @@ public class CombatDeckUI : MonoBehaviour {
                 }
             }
         }
-
-        // 한번만 받고 옵저버 제거
-        SceneSingleton<NotificationCenter>.Instance.RemoveObserver(On_AdsManager_Ads_RequestFinished);
     }
 }

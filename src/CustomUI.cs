@@ -264,6 +264,8 @@ public class CustomUI : SceneSingleton<CustomUI>
         var zoneId = (string)notification.userInfo["zoneId"];
 
         if (zoneId.Equals("CustomAd")) {
+            // 광고 processing중 잘못된 타이밍에 notification이 처리되지 않도록 observer 1회 후에 삭제
+            SceneSingleton<NotificationCenter>.Instance.RemoveObserver(On_AdsManager_Ads_RequestFinished); 
             if (state == EAdsReadyState.NotReady) {
                 ShowNoAdsAlertPopup();
             } else if (state == EAdsReadyState.Ready) {
@@ -274,8 +276,5 @@ public class CustomUI : SceneSingleton<CustomUI>
                 }
             }
         }
-
-        // 광고 processing중 잘못된 타이밍에 notification이 처리되지 않도록 observer 1회 후에 삭제
-        SceneSingleton<NotificationCenter>.Instance.RemoveObserver(On_AdsManager_Ads_RequestFinished); 
     }
 }

@@ -239,6 +239,7 @@ public class GameUI : SceneSingleton<GameUI> {
 		EAdsReadyState state = (EAdsReadyState)notification.userInfo[ "state" ];
 		string     zoneId = (string)notification.userInfo[ "zoneId" ];
 		if (zoneId.Equals("WinReward")) {
+			SceneSingleton<NotificationCenter>.Instance.RemoveObserver( On_AdsManager_Ads_RequestFinished );
 			if (state == EAdsReadyState.NotReady) {
                 ShowNoAdsAlertPopup();
 			} else if (state == EAdsReadyState.Ready) {
@@ -251,7 +252,5 @@ public class GameUI : SceneSingleton<GameUI> {
 				}
 			}
 		}
-
-		SceneSingleton<NotificationCenter>.Instance.RemoveObserver( On_AdsManager_Ads_RequestFinished );
 	}    
 }
