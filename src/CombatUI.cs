@@ -172,7 +172,7 @@ public class CombatUI : SceneSingleton<CombatUI>
     public void DequeueUnit(game.UID uid)
     {
         // Removes the oldest queue item, since EnqueueUnit appends new items at the end.
-        Destroy(_unitQueue.GetChild(0).gameObject);
+        DestroyImmediate(_unitQueue.GetChild(0).gameObject);
     }
 
     public void ShowCursor(Vector2 pos)

@@ -23,7 +23,7 @@ public static class DiePos
         // Multiplying by 137 spreads neighbouring ids over the table, e.g. id 1 gives 137 % 8 = 1
         // and id 2 gives 274 % 8 = 2; a negative id gives a negative index and throws.
         Vector position = _diePos[unitId * 137 % _diePos.Length];
-        return new UnityEngine.Vector3((float)position._x, 0, (float)position._y);
+        return pos + new UnityEngine.Vector3((float)position._x, 0, (float)position._y);
     }
 }
 

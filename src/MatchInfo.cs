@@ -92,9 +92,7 @@ public static class RandomEpic
 
     public static void SetOneTimeEpicToastPopup(GameObject popup, UID epic)
     {
-        // The icon uses the stored epic rather than the epic argument, while the flag below uses
-        // the argument.
-        popup.transform.Find("Unit/Icon").GetComponent<UnityEngine.UI.Image>().sprite = Res.GetSprite(_epic1);
+        popup.transform.Find("Unit/Icon").GetComponent<UnityEngine.UI.Image>().sprite = Res.GetSprite(epic);
 
         NATION nation = game.Util.GetNation(epic);
         string flagImg = string.Empty;

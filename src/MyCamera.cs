@@ -205,7 +205,7 @@ public class MyCamera : MonoBehaviour {
 			if ( !ENABLE_TILE )
 				return;
 
-			if ( _oldTouchCount != 3 ) {
+			if ( _oldTouchCount < 3 ) {
 				_oldTouchPositions[0] = Input.GetTouch( 0 ).position;
 				_oldTouchPositions[1] = Input.GetTouch( 1 ).position;
 				_oldTouchVector = (Vector2)( _oldTouchPositions[0] - _oldTouchPositions[1] );

@@ -40,15 +40,15 @@ public class MyPool : MonoBehaviour {
             gols = new List<GameObject>();
             _pool.Add(instanceID, gols);
 
-            // Maps prefab names to IDs so Release can spot objects the pool never created. Two
-            // prefabs with the same name would throw here.
-            _debugName.Add(org.name, org.GetInstanceID());
+            // Maps prefab names to IDs so Release can spot objects the pool never created. Of two
+            // prefabs with the same name, the later one's ID is kept.
+            _debugName[org.name] = org.GetInstanceID();
         }
 
         // Returns the first inactive copy. The list only grows, so its size equals the largest
         // number active at the same time.
         for (int i = 0; i < gols.Count; i++) {
-            if (!gols[i].activeInHierarchy) {
+            if (!gols[i].activeSelf) {
                 gols[i].SetActive( true );
                 return gols[i];
             }

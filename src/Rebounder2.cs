@@ -38,6 +38,10 @@ public class Rebounder2 : MonoBehaviour {
     }
 
     public void StartRebound() {
+        // A rebound still running keeps the rotation it started from, not its tilted one.
+        if (_pace == 0) {
+            _orgLocalRot = _target.transform.localRotation;
+        }
         _pace = 1;
 
         if (_times == null) {
@@ -48,8 +52,6 @@ public class Rebounder2 : MonoBehaviour {
         }
 
         _axis = _invoker.transform.right;
-
-        _orgLocalRot = _target.transform.localRotation;
 
         _oldAngle = 0f;
     }

@@ -57,6 +57,7 @@ public class TacticsControl : MonoBehaviour {
 				// point yet, so it cannot be read as a tap.
 				_oldPos[0] = Input.GetTouch(0).position;
 				_oldPos[1] = null;
+				_touchStartTime = 0f;
 
 			} else if( Input.GetTouch(0).phase == TouchPhase.Began ) {
 				_oldPos[0] = Input.GetTouch(0).position;

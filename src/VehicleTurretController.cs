@@ -222,10 +222,10 @@ public class VehicleTurretController : UnitController
     }
     protected void SetRotation(int rotation, int turretRotation)
     {
-        // Turret and body get independent absolute rotations; the turret is set first, then the
-        // body.
-        _turret.rotation = Util.ToQuaternion(turretRotation);
+        // Turret and body get independent absolute rotations; the body is set first, so that
+        // turning it does not carry its child turret away from its own heading.
         transform.rotation = Util.ToQuaternion(rotation);
+        _turret.rotation = Util.ToQuaternion(turretRotation);
     }
 
     protected bool CheckFireEffect()

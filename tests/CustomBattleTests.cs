@@ -57,7 +57,7 @@ public class CustomBattleTests
 	}
 
 	[Fact]
-	public void TheUnitsPlayTheirSoundsTheShellsLeaveCratersAndTheTurretRecoils()
+	public void TheUnitsPlayTheirSoundsTheShellsLeaveCratersAndTheTurretRecoilsAndKeepsItsHeading()
 	{
 		Fresh.Start();
 		MatchInfo.Down.Init(PLAYER_MODE.AI, 0, "name1", 10, NATION.NONE,
@@ -93,6 +93,11 @@ public class CustomBattleTests
 		Assert.Equal(2, GameLogic.GetUnitCount(SIDE.DOWN));
 		Assert.NotEmpty(Object.FindObjectsOfType<BombCraterController>());
 		Assert.True(recoiled);
+		// Turning the hull leaves the turret on its own heading.
+		VehicleTurretController priest = Object.FindObjectOfType<VehicleTurretController>();
+		priest.OnRotate(18000, 18000);
+		priest.OnRotate(0, 18000);
+		Assert.Equal(Util.ToQuaternion(18000).eulerAngles.y, priest._turretObj.transform.eulerAngles.y, 1);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 }

@@ -38,7 +38,7 @@ namespace Gamestrap
                 for (int i = 0; i < vertexList.Count; ++i)
                 {
                     UIVertex vertex = vertexList[i];
-                    vertex.color = (Color)vertex.color * Color.Lerp(top, bottom, (vertex.position.y - minY) / height);
+                    vertex.color = (Color)vertex.color * Color.Lerp(bottom, top, (vertex.position.y - minY) / height);
                     vertexList[i] = vertex;
                 }
             }
