@@ -85,10 +85,10 @@ _matchEnd = true;
 GameObject.Find("GameManager").GetComponent<Ricimi.PopupOpener>().OpenPopup();
 switch (_winSide) {
 case SIDE.DOWN:
-SceneSingleton<CombatUI>.Instance.End("YOU WIN");
+SceneSingleton<CombatUI>.Instance.End(MatchInfo._mySide == SIDE.DOWN ? "YOU WIN" : "YOU LOSE");
 break;
 case SIDE.UP:
-SceneSingleton<CombatUI>.Instance.End("YOU LOSE");
+SceneSingleton<CombatUI>.Instance.End(MatchInfo._mySide == SIDE.UP ? "YOU WIN" : "YOU LOSE");
 break;
 case SIDE.NONE:
 SceneSingleton<CombatUI>.Instance.End("DRAW");
