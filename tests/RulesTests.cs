@@ -89,12 +89,12 @@ public class RulesTests
 	}
 
 	[Fact]
-	public void CommandsQueuedInOneFrameRunNewestFirstSoTheOlderWins()
+	public void CommandsQueuedInOneFrameRunInOrderSoTheNewestWins()
 	{
 		RecordingFactory.StartBattle(1, BaseUnit.STATE.STOP_ONLY);
 		BaseUnit tank = Create(UID.U_Sherman, SIDE.DOWN, 0, 0);
-		tank.EnqueueMoveTarget(0, 99999, true);
 		tank.EnqueueMoveTarget(0, 99999, false);
+		tank.EnqueueMoveTarget(0, 99999, true);
 		Frames(1);
 		Assert.Equal(BaseUnit.STATE.MOVE_FORCE, tank.State);
 

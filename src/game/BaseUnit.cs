@@ -649,12 +649,12 @@ namespace game
             if (_state == STATE.DEAD || _state == STATE.DESTROY)
             { return; }
 
-            // The queue is drained newest first, so of two commands queued in one frame, the older
+            // The queue is drained oldest first, so of two commands queued in one frame, the newer
             // one runs last and its state wins.
             while (_commandList.Count > 0)
             {
-                IUnitCommand c = _commandList[_commandList.Count - 1];
-                _commandList.RemoveAt(_commandList.Count - 1);
+                IUnitCommand c = _commandList[0];
+                _commandList.RemoveAt(0);
 
                 c.Do(this);
                 // Commands are pooled and go back to the pool right after running.

@@ -59,6 +59,7 @@ namespace game
 			if(Physics.Exist(_targetId) && _pos.DistancePow2(_target._pos) < 72200)
 			{
 				target = _target;
+				_hitPos.Set(_target._pos);
 				immediate = true;
 			}
 			else if(GetAccuracy())
