@@ -69,11 +69,11 @@ public class BallisticController : UnitController
             // Converts the logic rotation to a Unity yaw. For example, rotation 9000 gives (45000
             // - 9000) / 100 = 360 degrees. CannonBallisticHalf stays level, while the other types
             // pitch 45 degrees upward.
-            transform.rotation = Quaternion.Euler(0, System.Convert.ToSingle(45000 - rotation) / 100.0f, 0);
+            transform.rotation = Quaternion.Euler(HORIZONTAL_ANGLE, System.Convert.ToSingle(45000 - rotation) / 100.0f, 0);
         }
         else
         {
-            transform.rotation = Quaternion.Euler(-45, System.Convert.ToSingle(45000 - rotation) / 100.0f, 0);
+            transform.rotation = Quaternion.Euler(QUARTER_ANGLE, System.Convert.ToSingle(45000 - rotation) / 100.0f, 0);
         }
     }
 

@@ -59,13 +59,11 @@ game.GameLogic.EnqueueCreateUnit(game.UID.HQ, game.SIDE.UP, game.Stat.Get(game.U
 game.GameLogic.ProcessCreateUnitReqs();
 
 // Three intro messages of 25 frames each; the index _introFrame / 25 runs 2, 1, 0.
-_introFrame = 25 * 3;
+_introFrame = CONSTANT.FPS * 3;
 SetMainLoop(IntroLoopCombat);
 
-int upCount = game.GameLogic.GetUnitCount(game.SIDE.UP);
-int downCount = game.GameLogic.GetUnitCount(game.SIDE.DOWN);
-_upCount = upCount;
-_downCount = downCount;
+_upCount = game.GameLogic.GetUnitCount(game.SIDE.UP);
+_downCount = game.GameLogic.GetUnitCount(game.SIDE.DOWN);
 
 for (int i = 0; i < 2; i++) {
 _moneys[i] = 0;
@@ -113,7 +111,7 @@ _winSide = (nSide == SIDE.DOWN) ? SIDE.UP : SIDE.DOWN;
 protected void IntroLoopCombat() {
 _introFrame--;
 // Decrement happens first, so the index never reaches 3.
-SceneSingleton<CombatUI>.Instance.ShowMessage(_introStrings[_introFrame / 25]);
+SceneSingleton<CombatUI>.Instance.ShowMessage(_introStrings[_introFrame / CONSTANT.FPS]);
 if (_introFrame == 0) {
 SceneSingleton<CombatUI>.Instance.HideMessage();
 SetMainLoop(MainLoopCombat);

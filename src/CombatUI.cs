@@ -122,13 +122,13 @@ public class CombatUI : SceneSingleton<CombatUI>
         // A totalFrame of 0 gives a non-finite fill amount.
         _reinforceCircle.fillAmount = (float)remainFrame / totalFrame;
         // Assumes 25 frames per second; for example, remainFrame 250 shows 30 - 10 = "20".
-        _reinforceSec.text = System.Convert.ToString(30 - (remainFrame / 25));
+        _reinforceSec.text = System.Convert.ToString(30 - (remainFrame / game.CONSTANT.FPS));
     }
 
     public void UpdateTime()
     {
         // For example, frame 1525 is 61 s and shows "1:01".
-        int totalSec = game.GameLogic.Frame / 25;
+        int totalSec = game.GameLogic.Frame / game.CONSTANT.FPS;
         int min = totalSec / 60;
         int sec = totalSec % 60;
         _time.text = min.ToString() + ":" + sec.ToString("00");

@@ -38,7 +38,7 @@ public class GameBase
 		SceneSingleton<GameUI>.Instance.SetNation(MatchInfo.Down._nation, MatchInfo.Up._nation);
 		UpdateScore();
 
-		_introFrame = 25 * _introStrings.Length;
+		_introFrame = CONSTANT.FPS * _introStrings.Length;
 		SetMainLoop(IntroLoop);
 	}
 
@@ -73,7 +73,7 @@ public class GameBase
 	protected void IntroLoop()
 	{
 		_introFrame--;
-		SceneSingleton<GameUI>.Instance.ShowMessage(_introStrings[_introFrame / 25]);
+		SceneSingleton<GameUI>.Instance.ShowMessage(_introStrings[_introFrame / CONSTANT.FPS]);
 		if (_introFrame == 0) {
 			SceneSingleton<GameUI>.Instance.HideMessage();
 			SetMainLoop(MainLoop);

@@ -25,7 +25,7 @@ public class StatDisplay {
 		// 12.
 		list.Add( new StatDisplay( Lang.Get( "MAX RANGE" ), System.Convert.ToString( props._maxRange / 100 ) ) );
 		// Cooldown is held in frames at 25 per second, so 50 frames shows as "2.00 SEC".
-		list.Add( new StatDisplay( Lang.Get( "COOLDOWN" ), string.Format( "{0:0.00}", props._attackCoolFrame / 25f ) + " " + Lang.Get( "SEC" ) ) );
+		list.Add( new StatDisplay( Lang.Get( "COOLDOWN" ), string.Format( "{0:0.00}", props._attackCoolFrame / (float)game.CONSTANT.FPS ) + " " + Lang.Get( "SEC" ) ) );
 		// Radius is in hundredths of a unit: 75 shows as "0.75".
 		list.Add( new StatDisplay( Lang.Get( "RADIUS" ), string.Format( "{0:0.00}", props._radius / 100f ) ) );
 		list.Add( new StatDisplay( Lang.Get( "COST" ), System.Convert.ToString( props._coin ) ) );

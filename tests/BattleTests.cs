@@ -22,7 +22,7 @@ public class BattleTests
 		Assert.Equal(8, GameLogic.GetUnitCount(SIDE.DOWN));
 
 		int frames = 0;
-		while(GameLogic.GetUnitCount(SIDE.DOWN) > 0 && GameLogic.GetUnitCount(SIDE.UP) > 0 && frames < 25 * 60 * 10)
+		while(GameLogic.GetUnitCount(SIDE.DOWN) > 0 && GameLogic.GetUnitCount(SIDE.UP) > 0 && frames < CONSTANT.FPS * 60 * 10)
 		{
 			GameLogic.Update();
 			frames++;

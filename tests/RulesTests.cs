@@ -98,7 +98,7 @@ public class RulesTests
 		Frames(1);
 		Assert.Equal(BaseUnit.STATE.MOVE_FORCE, tank.State);
 
-		Frames(25 * 60);
+		Frames(CONSTANT.FPS * 60);
 		Assert.Equal(Grid.MaxY, tank._pos._y);
 		Assert.Equal(BaseUnit.STATE.STOP_ONLY, tank.State);
 	}

@@ -37,7 +37,7 @@ namespace game
 
 			// This spreads per-unit periodic checks across four frame phases. For example, id 7
 			// gives phase 3.
-			_checkFrameMod = (id % 4);
+			_checkFrameMod = (id % CHECK_FRAME_MOD);
 			_rotDir = 0;
 			_lastColFrame = 0;
 		}

@@ -37,7 +37,7 @@ namespace game
 			_weight = _props._weight;
 			_commandList.Clear();
 
-			_checkFrameMod = (id % 4);
+			_checkFrameMod = (id % CHECK_FRAME_MOD);
 			_rotDir = 0;
 			_lastColFrame = 0;
 

@@ -17,7 +17,7 @@ namespace game
 		public static bool LoadData(byte[] bytes)
 		{
 			// The table is indexed by the UID integer value, so every UID used must be below 66.
-			int size = 66;
+			int size = (int)UID.Size;
 			_stats = new Props[size];
 
 			stat.Stats obj = new stat.Stats();
