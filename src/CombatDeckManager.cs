@@ -95,7 +95,7 @@ public class CombatDeckManager : MonoBehaviour {
                     }					
 				}
 			}
-			GameObject btn = Instantiate(pfDeck,DeckParent) as GameObject;
+			GameObject btn = Instantiate(pfDeck,DeckParent);
 			btn.GetComponent<CombatDeckButton>().index = i;
 			btn.GetComponent<CombatDeckButton>().SetImage(GameData.CombatDeck[i]);
 			_deckButtons.Add(btn);

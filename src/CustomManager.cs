@@ -93,7 +93,7 @@ public class CustomManager : SceneSingleton<CustomManager>
 		}
 
         GameObject prefab = Res.GetPrefab( selectedUID );
-        GameObject obj = (GameObject)UnityEngine.Object.Instantiate( prefab, pos, Util.ToQuaternion(BaseUnit.GetRotationBySide( side )) );
+        GameObject obj = UnityEngine.Object.Instantiate( prefab, pos, Util.ToQuaternion(BaseUnit.GetRotationBySide( side )) );
         // The controller is disabled so placed units stay still until the battle starts.
         obj.GetComponent<UnitController>().enabled = false;
         // Layer 9 lets later raycasts hit this unit for removal.

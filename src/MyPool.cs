@@ -62,8 +62,7 @@ public class MyPool : MonoBehaviour {
     }
 
     public GameObject Acquire( GameObject org ) {
-        GameObject target = GetPooledObject( org );
-        return target;
+        return GetPooledObject( org );
     }
 
     public GameObject Acquire( GameObject org, Vector3 position, Quaternion rotation ) {

@@ -13,7 +13,6 @@ public class ShopPopupOpener : MonoBehaviour
             return;
         }
 
-        Camera camera = unitCamera.GetComponent<Camera>();
-        camera.enabled = active;
+        unitCamera.GetComponent<Camera>().enabled = active;
     }
 }

@@ -23,18 +23,17 @@ public class UnitViewer : MonoBehaviour
             return;
         }
 
-        foreach (UID limit in System.Enum.GetValues(typeof(UID)))
+        foreach (UID uid in System.Enum.GetValues(typeof(UID)))
         {
             // Enum values that fail this check are left out before their stats are looked up.
-            if (UIDExtensions.Check(limit) == false)
+            if (UIDExtensions.Check(uid) == false)
             {
                 continue;
             }
 
-            Props props = Stat.Get(limit);
-            if (props._tier == TIER.E)
+            if (Stat.Get(uid)._tier == TIER.E)
             {
-                _uidList.Add(limit);
+                _uidList.Add(uid);
             }
         }
     }
@@ -53,8 +52,7 @@ public class UnitViewer : MonoBehaviour
         _tr = transform;
 
         // If no unit has tier E the list is empty and indexing throws.
-        int i = _rand.Next(0, _uidList.Count);
-        UID uid = _uidList[i];
+        UID uid = _uidList[_rand.Next(0, _uidList.Count)];
         GameObject go = GameObject.Instantiate(Res.GetPrefab(uid));
         // Turned off so the showcase model does not run unit logic.
         go.GetComponent<UnitController>().enabled = false;

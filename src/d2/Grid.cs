@@ -106,9 +106,7 @@ public class Grid
     public static void GetCellList(Cell cell, List<Cell> ret) {
         ret.Clear();
         ret.Add(cell);
-        int x = cell._x;
-        int y = cell._y;
-        GetCellList(x, y, ret);
+        GetCellList(cell._x, cell._y, ret);
     }
 
     private static void GetCellList(int x, int y, List<Cell> ret) {

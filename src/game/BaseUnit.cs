@@ -174,8 +174,8 @@ namespace game
 
             // Sight is at least Grid.MaxX, so a long-range unit still sees as far as its max
             // range.
-            var n = System.Math.Max(Grid.MaxX, _props._maxRange);
-            _sightPow2 = n * n;
+            var sight = System.Math.Max(Grid.MaxX, _props._maxRange);
+            _sightPow2 = sight * sight;
         }
 
         protected virtual void OnInitEnd() { }
@@ -701,24 +701,24 @@ namespace game
         }
 
         /// <summary>
-        /// Angles are in hundredths of a degree. It returns a signed step toward toY along the
-        /// shorter arc, capped at rotateSpeed.
+        /// Angles are in hundredths of a degree. It returns a signed step toward toRotation along
+        /// the shorter arc, capped at rotateSpeed.
         /// </summary>
-        protected static int GetRotationToTarget(int curY, int toY, int rotateSpeed, out bool done)
+        protected static int GetRotationToTarget(int curRotation, int toRotation, int rotateSpeed, out bool done)
         {
-            int distance = Math.Abs(curY - toY);
+            int distance = Math.Abs(curRotation - toRotation);
 
             int direction;
             // Past 180 degrees the other way round is shorter. For example, 350.00 to 10.00 gives
             // 340.00, which becomes 20.00 the other way.
             if (distance > 180 * 100)
             {
-                direction = curY > toY ? CCW : CW;
+                direction = curRotation > toRotation ? CCW : CW;
                 distance = 360 * 100 - distance;
             }
             else
             {
-                direction = curY > toY ? CW : CCW;
+                direction = curRotation > toRotation ? CW : CCW;
             }
 
             // The last step is cut to the exact remainder and done is set, so the unit lands on
@@ -789,9 +789,9 @@ namespace game
 
         protected void GiveDamage(BaseUnit target)
         {
-            var aac = Pool<DamageUnitCommand>.Instance.Acquire();
-            aac.Set(_damage);
-            target.EnqueueCommand(aac);
+            var duc = Pool<DamageUnitCommand>.Instance.Acquire();
+            duc.Set(_damage);
+            target.EnqueueCommand(duc);
         }
 
         protected virtual void GetFirePos(Vector firePos)
@@ -808,8 +808,7 @@ namespace game
         {
             // Rand.Next's upper bound excludes the top value, so the spread is from -scatter to
             // scatter-1.
-            int s = angle + (_props._scatter == 0 ? 0 : Rand.Next(-_props._scatter, _props._scatter));
-            return Math.WrapTo360(s);
+            return Math.WrapTo360(angle + (_props._scatter == 0 ? 0 : Rand.Next(-_props._scatter, _props._scatter)));
         }
 
         protected int GetScatter(int rhs, int scatter)
@@ -839,10 +838,7 @@ namespace game
         {
             _v1.SetByRotation(rotation, range, pos);
 
-            int x = _v1._x - pos._x;
-            int y = _v1._y - pos._y;
-
-            return LiangBarsky.CheckIntersect(pos, x, y, target._aabb, _v2);
+            return LiangBarsky.CheckIntersect(pos, _v1._x - pos._x, _v1._y - pos._y, target._aabb, _v2);
         }
 
         protected void SetCombatEndPos()

@@ -140,8 +140,7 @@ namespace game
 		}
 		public static void EnqueueCreateUnit(UID uid, SIDE side, Props props, Vector pos)
 		{
-			CreateUnitRequest req = new CreateUnitRequest(uid, side, props, pos);
-			_createUnitReqs.Add(req);
+			_createUnitReqs.Add(new CreateUnitRequest(uid, side, props, pos));
 		}
 		/// <summary>
 		/// Same as CreateUnit, but for a unit and view the caller already holds, so no pool or

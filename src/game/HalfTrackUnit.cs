@@ -52,8 +52,8 @@ namespace game
 			else if(_props._nation == NATION.GER) uid = UID.G_Rifle;
 			
 			Vector[] posList = _side == SIDE.DOWN ? _downPosList : _upPosList;
-			Vector data = posList[idx];
-			GameLogic.EnqueueCreateUnit(uid, _side, Stat.Get(uid), new Vector(_pos._x + data._x, _pos._y + data._y));
+			Vector offset = posList[idx];
+			GameLogic.EnqueueCreateUnit(uid, _side, Stat.Get(uid), new Vector(_pos._x + offset._x, _pos._y + offset._y));
 		}
 	}
 }

@@ -7,8 +7,7 @@ namespace Ricimi
 
         public virtual void OpenPopup()
         {
-            UnityEngine.GameObject canvas = UnityEngine.GameObject.Find("Canvas");
-            Instantiate(popupPrefab, canvas.transform);
+            Instantiate(popupPrefab, UnityEngine.GameObject.Find("Canvas").transform);
         }
     }
 }
