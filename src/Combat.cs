@@ -126,13 +126,7 @@ CheckReinforce();
 ProcessUnitQueue();
 UpdateAI();
 
-_sw.Reset();
-_sw.Start();
-GameLogic.Update();
-_sw.Stop();
-GameManager.Instance.DebugElapsedMs();
-
-SoundManager.Update();
+UpdateLogic();
 
 CheckMatchEnd();
 }

@@ -82,13 +82,7 @@ public class GameBase
 
 	protected void MainLoop()
 	{
-		_sw.Reset();
-		_sw.Start();
-		GameLogic.Update();
-		_sw.Stop();
-		GameManager.Instance.DebugElapsedMs();
-
-		SoundManager.Update();
+		UpdateLogic();
 		UpdateScore();
 
 		// Ends when a side has no units left; both empty at once is a draw.
@@ -96,6 +90,20 @@ public class GameBase
 			_winSide = _upCount > _downCount ? SIDE.UP : (_upCount < _downCount ? SIDE.DOWN : SIDE.NONE);
 			End();
 		}
+	}
+
+	/// <summary>
+	/// One timed logic frame, then the sounds it asked for.
+	/// </summary>
+	protected void UpdateLogic()
+	{
+		_sw.Reset();
+		_sw.Start();
+		GameLogic.Update();
+		_sw.Stop();
+		GameManager.Instance.DebugElapsedMs();
+
+		SoundManager.Update();
 	}
 
 	protected void UpdateScore()
